@@ -1,0 +1,12 @@
+/*
+ * Callback contract with one method, btnYesClick, invoked for a popup's yes button.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+using PELDERIX.Cinema;
+using GgParam;
+
+	interface CustomPopupCallBack
+	{
+		void btnYesClick ();
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace PELDERIX.Cinema {
+	public class Enums{
+		 
+		public Enums() {}
+}
+}

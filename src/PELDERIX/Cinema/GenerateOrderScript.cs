@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using System;
+
+namespace PELDERIX.Cinema
+{
+	public class GenerateOrderScript  {
+
+		static List<Seat> freeSeats = new List<Seat>();
+		public static List<OrderData> GenerateOrder(int lvl)
+		{
+			List<Item> itemsTemp = new List<Item> ();
+			List<OrderData> ordersTemp = new List<OrderData>();
+
+			for (int j = 0; j < CinemaShopItems.instance.items.Count; j++) {
+				if (PlayerPrefs.GetInt (CinemaShopItems.instance.items [j].ID) > 0) {
+					itemsTemp.Add (CinemaShopItems.instance.items [j]);
+				}
+			}
+
+			if (itemsTemp.Count == 0) {
+				Debug.LogError ("No Item Unlocked");
+				return null;
+			}
+
+			for (int i = 0; i < JSONDataLoader.levels [lvl].customers.Count; i++) {
+
+				OrderData tempOrder = new OrderData();
+				//fill items
+				tempOrder.paymentMethod = JSONDataLoader.levels [lvl].customers [i].paymentMethod;
+
+				for (int k = 0; k < JSONDataLoader.levels [lvl].customers[i].order.maxItems; k++) {
+					if (itemsTemp.Count > 0) {
+						tempOrder.Item.Add (itemsTemp [UnityEngine.Random.Range (0, itemsTemp.Count)]);
+					}
+				}
+				if (lvl == 0) {
+					TicketOrder tickets = new TicketOrder ();
+					tickets.o_theater = CinemaShopItems.instance.theaters [0];
+					tickets.o_seats = new List<Seat> (){ CinemaShopItems.instance.theaters [0].chairs [0], CinemaShopItems.instance.theaters [0].chairs [1]  };
+					tempOrder.reward = JSONDataLoader.levels [lvl].customers [i].order.reward;
+					tempOrder.tickets = tickets;
+				} else if (lvl == 1) {
+					TicketOrder tickets = new TicketOrder ();
+					tickets.o_theater = CinemaShopItems.instance.theaters [1];
+					tickets.o_seats = new List<Seat> (){ CinemaShopItems.instance.theaters [1].chairs [0], CinemaShopItems.instance.theaters [1].chairs [1] };
+					tempOrder.reward = JSONDataLoader.levels [lvl].customers [i].order.reward;
+					tempOrder.tickets = tickets;
+				} else {
+					//fill tickets
+					tempOrder.tickets = getTicketsOrder ();
+					tempOrder.reward = JSONDataLoader.levels [lvl].customers [i].order.reward;
+				}
+				ordersTemp.Add (tempOrder);
+			}
+			return ordersTemp;
+		}
+		public static void RestCinemas(){
+			for (int i=0; i<CinemaShopItems.instance.theaters.Count; i++) {
+				for (int j = 0; j < CinemaShopItems.instance.theaters [i].chairs.Count; j++) {
+					CinemaShopItems.instance.theaters[i].chairs[j].status = 0;
+				}
+			}
+		}
+		static TicketOrder getTicketsOrder(){
+			int seatsBooked = 0;
+			freeSeats.Clear ();
+			   TicketOrder tickets = new TicketOrder ();
+				int randomTheater = UnityEngine.Random.Range(0, CinemaShopItems.instance.theaters.Count);
+				tickets.o_theater = CinemaShopItems.instance.theaters[randomTheater];
+                for (int i = 0; i < CinemaShopItems.instance.theaters[randomTheater].chairs.Count; i++)
+                {
+					if (CinemaShopItems.instance.theaters [randomTheater].chairs [i].status == 0)
+					{
+						freeSeats.Add(tickets.o_theater.chairs[i]);
+					}
+				}
+				if (freeSeats.Count == 0) {
+					
+					randomTheater = UnityEngine.Random.Range (0, CinemaShopItems.instance.theaters.Count);
+					tickets.o_theater = CinemaShopItems.instance.theaters [randomTheater];
+				}
+
+				List<int> usedRandomNumbers = new List<int> ();
+				usedRandomNumbers.Clear ();
+				for (int j = 0; j < freeSeats.Count; j++) {
+					if (seatsBooked < 3) {
+						int k = UnityEngine.Random.Range (0, CinemaShopItems.instance.theaters [randomTheater].chairs.Count);
+						if(!usedRandomNumbers.Contains(k))
+						if(CinemaShopItems.instance.theaters[randomTheater].chairs[k].status != 1)
+						{
+							usedRandomNumbers.Add(k);
+							tickets.o_seats.Add (CinemaShopItems.instance.theaters [randomTheater].chairs [k]);
+							CinemaShopItems.instance.theaters [randomTheater].chairs [k].status = 1;
+							seatsBooked++;
+						}
+					} else {
+						break;
+					}
+				}
+			return tickets;
+		}
+	}
+
+	[Serializable]
+	public class LevelMetaData
+	{
+		public List<SMCustomerMetaData> customers; 
+		public LevelMetaData()
+		{
+			customers = new List<SMCustomerMetaData>();
+		}
+	}
+
+	[Serializable]
+	public class OrderMetaData
+	{
+		public int maxItems;
+		public float orderTime;
+		public int reward;
+		public int theater;
+		public int seats;
+	}
+
+	[Serializable]
+	public class CurrencyMetaData
+	{
+		public string country;
+		public string currencyName;
+		public string currencyImagesPath;
+		public List<float> currencyValue;
+		public CurrencyMetaData()
+		{
+			currencyValue = new List<float>();
+		}
+	}
+
+	[Serializable]
+	public class SMCustomerMetaData
+	{
+		public string customerImagesPath;
+		public Gender customerGender;
+		public int age;
+		public OrderMetaData order;
+		public PaymentMethod paymentMethod;
+
+		public SMCustomerMetaData()
+		{
+			order = new OrderMetaData();
+		}
+	}
+
+	[Serializable]
+	public class SMClasses
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace SMTycon
+{
+	public class Tags {
+		public static string ITEM = "Item";
+	
+	}
+}
