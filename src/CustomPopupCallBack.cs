@@ -4,7 +4,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using PELDERIX.Cinema;
-using GgParam;
 
 	interface CustomPopupCallBack
 	{

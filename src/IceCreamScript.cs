@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using PELDERIX.Cinema;
-using PELDERIX.Cinema.GameEvents;
 using System;
 
 public class IceCreamScript : MonoBehaviour {

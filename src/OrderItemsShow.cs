@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using PELDERIX.Cinema;
-using DG.Tweening;
 
 public class OrderItemsShow : MonoBehaviour {
 	[Header("Item Image")]

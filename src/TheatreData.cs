@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.Events;
-using UnityEngine.UI.Extensions;
 using PELDERIX.Cinema;
 
 
