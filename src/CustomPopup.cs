@@ -39,9 +39,7 @@ public class CustomPopup : MonoBehaviour {
 
 	public void setPopUpDelegateAndUI(uiPopup pUI, MonoBehaviour pObj = null, int pLevel = 0, String pItemName = ""){
 		isQuitUI = (pUI == uiPopup.uiQuit || pUI == uiPopup.uiItemUnlocked || pUI == uiPopup.uiNotEnoughCoins);
-		if (callbackObj == null) {
-			callbackObj = pObj as CustomPopupCallBack;
-		}
+		callbackObj = pObj as CustomPopupCallBack;
 		SetPopUpUI (pUI, pLevel , pItemName);
 	}
 

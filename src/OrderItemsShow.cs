@@ -139,6 +139,7 @@ public class OrderItemsShow : MonoBehaviour {
 			currentItem++;
 		} else if (!allItemsEntered) {
 			//show seat here
+			allItemsEntered = true;
 			previous = currentItem;
 			list [currentItem + 1].localScale = Vector3.one;
 			pos = list [currentItem + 1].gameObject.transform.position;
@@ -148,6 +149,7 @@ public class OrderItemsShow : MonoBehaviour {
 				
 			} else {
 				currentItem = 0;
+				allItemsEntered = false;
 				pointLight.SetActive (false);
 				CinemaCustomer.Instance.GetCustomerCash (GameManager.instance.currentBill, 0, true);
 				CinemaCustomer.Instance.SetCustomerGivenAmount ();
