@@ -241,7 +241,7 @@ namespace UnityEngine
 			for (Type t = from.GetType (); t != typeof (Component); t = t.BaseType) {
 				if (t == typeof (MonoBehaviour)) continue;
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (engine || f.IsPublic && !f.IsNotSerialized || f.GetCustomAttribute<SerializeField> () != null)
+					if (engine || f.IsPublic && f.GetCustomAttribute<NonSerializedAttribute> () == null || f.GetCustomAttribute<SerializeField> () != null)
 						f.SetValue (to, Remap (f.GetValue (from), map));
 			}
 		}
