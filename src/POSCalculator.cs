@@ -72,7 +72,7 @@ public class POSCalculator : MonoBehaviour {
                 enteredPrice.text = enteredPrice.text + integer;
                 afterDecimal++;
             }
-            else if (integer < 10 && beforeDecimal < 6)
+            else if (integer < 10 && beforeDecimal < 6 && !decimalPoint)
             {
                 enteredPrice.text = enteredPrice.text + integer;
                 beforeDecimal++;

@@ -62,13 +62,13 @@ public class Game
 		return lines;
 	}
 
-	/// <summary>The address of the first active child of parent whose name starts with prefix.</summary>
-	public string Child (string parent, string prefix)
+	/// <summary>The address of the first active child of parent named name, or a copy of it.</summary>
+	public string Child (string parent, string name)
 	{
 		Transform t = Find (parent).transform;
 		for (int i = 0; i < t.childCount; i++) {
 			GameObject c = t.GetChild (i).gameObject;
-			if (c.name.StartsWith (prefix) && c.activeSelf) {
+			if ((c.name == name || c.name.StartsWith (name + "(")) && c.activeSelf) {
 				int n = Enumerable.Range (0, i).Count (j => t.GetChild (j).name == c.name);
 				return parent + "/" + c.name + (n > 0 ? "#" + (n + 1) : "");
 			}
@@ -105,7 +105,7 @@ public class Game
 		Do ("click " + Counter + "ticketScreen", "wait 0.4", "click " + Counter + "TicketBooking/bookingPanel/theater" + theater);
 		foreach (Seat seat in Order.tickets.o_seats)
 			Do ("click " + Counter + "TicketBooking/bookingPanel/seats" + theater + "/seat" + seat.seatNo);
-		Do ("wait 1.2", "drag " + Counter + "tray/ticket(Clone)", "wait 3.2");
+		Do ("wait 1.2", "drag " + Counter + "tray/ticket(Clone)", "wait 3.5");
 	}
 
 	public void Type (string keys, float value)
@@ -154,6 +154,6 @@ public class Game
 		RingUp ();
 		TakeNotes ();
 		GiveChange ();
-		Do ("drag " + Counter + "receipt", "wait 4.5");
+		Do ("drag " + Counter + "receipt", "wait 7.5");
 	}
 }

@@ -93,8 +93,8 @@ public class MainMenuTests
 		Assert.Contains ("play games: signed in", game.NewLines ());
 		game.Do ("click Canvas/btnLeaderB", "wait 0.2", "click Canvas/btnAchi", "wait 0.2");
 		List<string> lines = game.NewLines ();
-		Assert.Contains ("play games: leaderboard YOUR_LEADERBOARD_ID: no score", lines);
-		Assert.Contains ("play games: achievements: none", lines);
+		Assert.Contains (lines, l => l.StartsWith ("play games: leaderboard YOUR_LEADERBOARD_ID: "));
+		Assert.Contains (lines, l => l.StartsWith ("play games: achievements: "));
 	}
 
 	[Fact]

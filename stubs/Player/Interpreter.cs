@@ -69,7 +69,7 @@ namespace Player
 		{
 			IEnumerable<GameObject> level = Engine.Roots;
 			GameObject found = null;
-			foreach (string part in path.Split ('/')) {
+			foreach (string part in path.Split ('/', StringSplitOptions.RemoveEmptyEntries)) {
 				int hash = part.LastIndexOf ('#');
 				string name = hash < 0 ? part : part.Substring (0, hash);
 				int index = hash < 0 ? 1 : int.Parse (part.Substring (hash + 1));
