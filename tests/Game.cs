@@ -108,9 +108,10 @@ public class Game
 		Do ("wait 1.2", "drag " + Counter + "tray/ticket(Clone)", "wait 3.5");
 	}
 
-	public void Type (string keys, float value)
+	/// <summary>Types a number on a keypad whose keys are named key + digit, and key + "Dot".</summary>
+	public void Type (string keys, float value, string key = "btn")
 	{
-		foreach (char c in value.ToString (CultureInfo.InvariantCulture)) Do ("click " + keys + (c == '.' ? "btnDot" : "btn" + c));
+		foreach (char c in value.ToString (CultureInfo.InvariantCulture)) Do ("click " + keys + key + (c == '.' ? "Dot" : "" + c));
 	}
 
 	/// <summary>Rings up each item's price, then the tickets' total, on the POS calculator.</summary>

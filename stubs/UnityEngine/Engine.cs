@@ -72,9 +72,9 @@ namespace UnityEngine
 				if (b.started && b.isActiveAndEnabled) b.Call ("Update");
 			foreach (MonoBehaviour b in all)
 				foreach (Routine r in b.routines.ToList ())
-					if (b.routines.Contains (r) && b.gameObject.activeInHierarchy && (r.frame > 0 ? Time.frameCount >= r.frame : Time.now + 1e-6 >= r.time)) Step (r);
+					if (b.routines.Contains (r) && b.gameObject.activeInHierarchy && (r.frame > 0 ? Time.frameCount >= r.frame : Time.now + 1e-3 >= r.time)) Step (r);
 			foreach (Pending p in invokes.ToList ())
-				if (p.due <= Time.now + 1e-6) {
+				if (p.due <= Time.now + 1e-3) {
 					invokes.Remove (p);
 					if (p.owner) p.owner.Call (p.method);
 				}

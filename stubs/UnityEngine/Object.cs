@@ -230,7 +230,7 @@ namespace UnityEngine
 
 		public void Invoke (string methodName, float time)
 		{
-			Engine.invokes.Add (new Engine.Pending { owner = this, method = methodName, due = Time.time + time });
+			Engine.invokes.Add (new Engine.Pending { owner = this, method = methodName, due = Time.now + time });
 		}
 	}
 
