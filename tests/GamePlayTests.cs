@@ -51,6 +51,8 @@ public class GamePlayTests
 	{
 		Game game = Game.AtLevel (1);
 		string ordered = Game.Order.Item [0].ID;
+		Assert.Equal (Game.Order.Item [0].Image.name, game.Find (Game.Counter + "orderBubble/order1").GetComponent<Image> ().sprite.name);
+		Assert.Equal (GameManager.instance.ticketSprite, game.Find (Game.Counter + "orderBubble/order2").GetComponent<Image> ().sprite);
 		string other = new[] { "pink_slush", "green_icecream", "popcorn_2" }.First (id => id != ordered);
 		game.MakeItem (other);
 		game.MakeItem ("itemCofeMaker");

@@ -150,8 +150,11 @@ public class MachinesTests
 		var game = new Game ();
 		game.Do ("click Canvas/btnPlay", "wait 0.3", "click Canvas/LevelSelection/level1", "click " + Game.Target + "btnPlay", "wait 1.2");
 		Assert.Equal (1, Game.Pref ("tutorial"));
-		Assert.True (game.Active (Hand));
 		string item = Game.Order.Item [0].ID;
+		var machines = new System.Collections.Generic.Dictionary<string, string> { { "pink_slush", "SlushMachine/btnPinkSlush" },
+			{ "green_icecream", "IceCreamMachine/btnGreenIceCream" }, { "popcorn_2", "PopCornMachine/btnPopCornMachine" } };
+		Assert.True (game.Active (Hand));
+		if (item != "red_soda") Assert.Equal (At (game, Game.Counter + machines [item]), At (game, Hand));
 		game.MakeItem (item);
 		game.Do ("drag " + game.Child (Game.Counter + "tray", item), "wait 0.4");
 		Assert.Equal (At (game, Game.Counter + "ticketScreen"), At (game, Hand));
