@@ -45,7 +45,11 @@ namespace Player
 				else Say ("no key " + rest);
 				break;
 			case "wait":
-				Engine.Run (float.Parse (rest, CultureInfo.InvariantCulture));
+				if (!float.TryParse (rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) {
+					Say ("wait takes a number of seconds");
+					return true;
+				}
+				Engine.Run (seconds);
 				return !Engine.QuitRequested;
 			case "show":
 				if (rest.Length == 0) ShowAll (Engine.Roots, "", 0);
