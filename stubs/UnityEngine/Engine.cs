@@ -43,8 +43,7 @@ namespace UnityEngine
 				foreach (MethodInfo m in type.GetMethods (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 					if (m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute> () != null) m.Invoke (null, null);
 			LoadNow (0);
-			destroyQueue.ForEach (DestroyNow);
-			destroyQueue.Clear ();
+			FlushDestroys ();
 		}
 
 		public static void Print (string prefix, string text)
@@ -84,6 +83,11 @@ namespace UnityEngine
 				pendingScene = -1;
 				LoadNow (scene);
 			}
+			FlushDestroys ();
+		}
+
+		static void FlushDestroys ()
+		{
 			foreach (Object o in destroyQueue.ToList ()) DestroyNow (o);
 			destroyQueue.Clear ();
 		}
