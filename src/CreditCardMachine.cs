@@ -53,6 +53,7 @@ public class CreditCardMachine : MonoBehaviour {
     public void CardSwipped()
     {
         screenText.text = "Enter Amount";
+        error = true;
         creditCard.SetActive(false);
     }
 

@@ -16,6 +16,10 @@ public class LockStatus : MonoBehaviour {
 		}
 	}
 
+	void Start () {
+		UpdateUI ();
+	}
+
 	public void UpdateUI () {
 		for (int i = 0; i < locks.Length; i++) {
 			locks [i].SetActive (PlayerPrefs.GetInt (locks [i].name, 0) == 0);

@@ -33,7 +33,6 @@ public class StoreScript : MonoBehaviour {
 
 	public static StoreScript instance;
 	void Start () {
-		InitilizeObject ();
 	}
 
 	void InitilizeObject (){

@@ -136,10 +136,10 @@ public class Game
 		}
 	}
 
-	/// <summary>Pays the change from the drawer, largest notes first.</summary>
+	/// <summary>Pays what is still owed from the drawer, largest notes first.</summary>
 	public void GiveChange ()
 	{
-		float owed = CinemaCustomer.Instance.paidCash - GameManager.instance.currentBill;
+		float owed = CinemaCustomer.Instance.paidCash - GameManager.instance.currentBill - CinemaCustomer.Instance.GetCashReturned ();
 		foreach (float value in JSONDataLoader.currencies [0].currencyValue)
 			while (owed >= value - 0.001f) {
 				Do ("click " + Child (Counter + "drawer", "change" + value.ToString (CultureInfo.InvariantCulture)), "wait 1");

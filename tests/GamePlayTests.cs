@@ -149,6 +149,13 @@ public class GamePlayTests
 		game.TakeNotes ();
 		Assert.Equal ("Balance : $ " + (notes.Sum () - bill), game.Text ("Canvas/GamePlay/Checkout/balance"));
 		Assert.False (game.Active (Game.Counter + "drawer/currencyPlaces"));
+		float owed = CinemaCustomer.Instance.paidCash - bill;
+		Assert.True (owed >= 3);
+		for (int paid = 1; paid < owed; paid++) {
+			game.Do ("click " + game.Child (Game.Counter + "drawer", "change1"));
+			Assert.Equal ("Balance : $" + (owed - paid), game.Text ("Canvas/GamePlay/Checkout/balance"));
+			game.Do ("wait 1");
+		}
 		game.GiveChange ();
 		Assert.Equal (0, game.Find (Game.Counter + "drawer").transform.localScale.x);
 		Assert.True (game.Active (Game.Counter + "receipt"));
@@ -220,28 +227,32 @@ public class GamePlayTests
 	[Fact]
 	public void LevelCompleteGoesOnAndAnnouncesUnlockedItems ()
 	{
-		var game = new Game (true, ("last_level", 1), ("tutorial", 0));
+		var game = new Game (true, ("last_level", 8), ("tutorial", 0), ("itemTray", 20));
 		game.Do ("key Escape", "click Canvas/CustomPopUp(Clone)/btnNo");
-		game.Do ("click Canvas/btnPlay", "wait 0.3", "click Canvas/LevelSelection/level2", "click " + Game.Target + "btnPlay", "wait 1.2");
+		game.Do ("click Canvas/btnPlay", "wait 0.3", "click Canvas/LevelSelection/level9", "click " + Game.Target + "btnPlay", "wait 1.2");
 		game.ServeByCash ();
-		Assert.Equal ("Coins Earned :  " + Game.Order.reward, game.Text ("Canvas/GamePlay/LevelCompletePanel/LevelCompletePopup/coinsEarned"));
+		game.ServeByCash ();
+		Assert.Equal ("Coins Earned :  " + GameManager.instance.currentLevelCustomers.Sum (o => o.reward), game.Text ("Canvas/GamePlay/LevelCompletePanel/LevelCompletePopup/coinsEarned"));
 		Assert.Equal (CinemaCustomer.Instance.star, Enumerable.Range (1, 3).Count (i => game.Active ("Canvas/GamePlay/LevelCompletePanel/LevelCompletePopup/star" + i)));
 		Assert.Contains ("play games: signed in", game.NewLines ());
 		game.Do ("click Canvas/GamePlay/LevelCompletePanel/LevelCompletePopup/btnNext");
-		Assert.Equal ("LEVEL 3", game.Text (Game.Target + "level"));
-		Assert.Equal ("Caramel unlocked, visit store to buy!", game.Text ("Canvas/CustomPopUp(Clone)/lblDesc"));
+		Assert.Equal ("LEVEL 10", game.Text (Game.Target + "level"));
+		Assert.Equal ("Credit Card Machine unlocked, visit store to buy!", game.Text ("Canvas/CustomPopUp(Clone)/lblDesc"));
 		game.Do ("click Canvas/CustomPopUp(Clone)/btnYes");
 		Assert.False (Engine.QuitRequested);
-		Assert.True (game.Active ("Canvas/Shop/gridAdons"));
+		Assert.True (game.Active ("Canvas/Shop/gridMachines"));
 		game.Do ("click Canvas/Shop/btnClose", "wait 0.3", "click " + Game.Target + "btnPlay", "wait 1.2");
+		game.ServeByCash ();
 		game.ServeByCash ();
 		game.ServeByCash ();
 		List<string> lines = game.NewLines ();
 		Assert.Contains ("ads: interstitial at GamePlay", lines);
 		Assert.Contains (lines, l => l.StartsWith ("play games: score"));
 		game.Do ("click Canvas/GamePlay/LevelCompletePanel/LevelCompletePopup/btnRestart", "wait 0.1");
-		Assert.Equal ("LEVEL 3", game.Text (Game.Target + "level"));
+		Assert.Equal ("LEVEL 10", game.Text (Game.Target + "level"));
+		Assert.Equal (("5", "5", "15"), (game.Text ("Canvas/GamePlay/TopBar/robots"), game.Text ("Canvas/GamePlay/TopBar/candies"), game.Text ("Canvas/GamePlay/TopBar/trays")));
 		game.Do ("click " + Game.Target + "btnPlay", "wait 1.2");
+		game.ServeByCash ();
 		game.ServeByCash ();
 		game.ServeByCash ();
 		game.Do ("click Canvas/GamePlay/LevelCompletePanel/LevelCompletePopup/btnHome", "wait 0.1");

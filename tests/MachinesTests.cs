@@ -12,7 +12,7 @@ public class MachinesTests
 	[Fact]
 	public void CardPaymentWithTheMachine ()
 	{
-		Game game = Game.AtLevel (10, ("itemPosMach", 1));
+		Game game = Game.AtLevel (10, ("itemPosMach", 1), ("itemTray", 10));
 		Assert.Equal (PaymentMethod.CREDITCARD, Game.Order.paymentMethod);
 		game.ServeOrder ();
 		game.RingUp ();
@@ -33,6 +33,18 @@ public class MachinesTests
 		int coins = Game.Pref ("userCurrency");
 		game.Do ("drag " + Game.Counter + "cardReceipt", "wait 1.2");
 		Assert.Equal (coins + Game.Order.reward, Game.Pref ("userCurrency"));
+		game.Do ("wait 6.3");
+		game.ServeByCash ();
+		game.ServeByCash ();
+		game.Do ("click Canvas/GamePlay/LevelCompletePanel/LevelCompletePopup/btnNext", "click " + Game.Target + "btnPlay", "wait 1.2");
+		Assert.Equal (PaymentMethod.CREDITCARD, Game.Order.paymentMethod);
+		game.ServeOrder ();
+		game.RingUp ();
+		game.Do ("click " + Card + "card");
+		game.Type (Card + "cardMachine/", CinemaCustomer.Instance.paidCash, "key");
+		Assert.Equal ("" + CinemaCustomer.Instance.paidCash, game.Text (Card + "cardMachine/screen"));
+		game.Do ("click " + Card + "cardMachine/keyEnter", "wait 0.4");
+		Assert.Equal (0, game.Find (Card + "cardMachine").transform.localScale.x);
 	}
 
 	[Fact]
@@ -156,6 +168,10 @@ public class MachinesTests
 		Assert.True (game.Active (Hand));
 		if (item != "red_soda") Assert.Equal (At (game, Game.Counter + machines [item]), At (game, Hand));
 		game.MakeItem (item);
+		// The hand loops from the filled item at its machine to the tray.
+		Vector3 hand = At (game, Hand) - At (game, Game.Counter + machines [item]), tray = At (game, Game.Counter + "tray") - At (game, Game.Counter + machines [item]);
+		Assert.Equal (0, hand.x * tray.y - hand.y * tray.x, 0);
+		Assert.InRange (hand.x / tray.x, 0, 1);
 		game.Do ("drag " + game.Child (Game.Counter + "tray", item), "wait 0.4");
 		Assert.Equal (At (game, Game.Counter + "ticketScreen"), At (game, Hand));
 		game.Do ("click " + Game.Counter + "ticketScreen");
@@ -200,14 +216,17 @@ public class MachinesTests
 	}
 
 	[Fact]
-	public void ClosingTheShopUpdatesTheLockMarks ()
+	public void ShopShowsTheLockMarksAndClosingUpdatesThem ()
 	{
 		var game = new Game (true, ("ItemOrange", 1), ("scanner", 1));
-		game.Do ("click Canvas/btnPlay", "wait 0.3", "click Canvas/LevelSelection/level1", "click " + Game.Target + "btnShop", "click Canvas/Shop/btnClose", "wait 0.3");
-		Assert.False (game.Active ("Canvas/Shop"));
+		game.Do ("click Canvas/btnPlay", "wait 0.3", "click Canvas/LevelSelection/level1", "click " + Game.Target + "btnShop");
 		Assert.False (game.Find ("Canvas/Shop/gridAdons/tile1/ItemOrange").activeSelf);
 		Assert.True (game.Find ("Canvas/Shop/gridAdons/tile2/itemLime").activeSelf);
 		Assert.False (game.Find ("Canvas/Shop/gridMachines/tile12/scanner").activeSelf);
 		Assert.True (game.Find ("Canvas/Shop/gridMachines/tile13/itemPosMach").activeSelf);
+		PlayerPrefs.SetInt ("itemLime", 1);
+		game.Do ("click Canvas/Shop/btnClose", "wait 0.3");
+		Assert.False (game.Active ("Canvas/Shop"));
+		Assert.False (game.Find ("Canvas/Shop/gridAdons/tile2/itemLime").activeSelf);
 	}
 }

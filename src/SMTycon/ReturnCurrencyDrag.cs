@@ -61,7 +61,7 @@ namespace SMTycon
                 {
                     GameObject tempObj = Instantiate(gameObject, pos, gameObject.transform.rotation) as GameObject; //create another similar instance of the currency if okay, this allows multiple currencies with same amount
                     tempObj.transform.SetParent(gameObject.transform.parent, false);     // instantiate a similar instance of drag currency in the given position for expected amount
-                    PELDERIX.Cinema.GameManager.instance.SetBalance(change - value);
+                    PELDERIX.Cinema.GameManager.instance.SetBalance(change - PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned() - value);
                 }
                 transform.localScale = new Vector3(1.2f, 1.2f);  // slightly increase the size of the currency at the press
                 if(value < 50 && value > 0.5f)

@@ -105,8 +105,9 @@ public static class GamePlayScene {
 		return customer;
 	}
 
-	static GameObject Template (GameObject templates, string id, bool imageOn = false) {
-		GameObject go = SceneKit.Picture (templates, id, 0, 0, imageOn).gameObject;
+	/// <summary>A filled-item template at parent's local 0,0; the machines lay its copies on the tray at the same local 0,0.</summary>
+	static GameObject Template (GameObject parent, string id, bool imageOn = false) {
+		GameObject go = SceneKit.Picture (parent, id, 0, 0, imageOn).gameObject;
 		go.AddComponent<Canvas> ();
 		go.AddComponent<DragScript> ().Id = id;
 		return go;
@@ -115,9 +116,9 @@ public static class GamePlayScene {
 	static void Machines (GameObject counter, GameObject templates, GameObject tray, TutorialScript tutorial) {
 		SlushMachineAction slush = SceneKit.Node ("SlushMachine", counter, 100, 100).AddComponent<SlushMachineAction> ();
 		slush.tray = tray;
-		slush.pinkGlass = Template (templates, CinemaShopItems.PINK_SLUSH, true).GetComponent<Image> ();
-		slush.orangeGlass = Template (templates, CinemaShopItems.ORANGE_SLUSH, true).GetComponent<Image> ();
-		slush.greenGlass = Template (templates, CinemaShopItems.GREEN_SLUSH, true).GetComponent<Image> ();
+		slush.pinkGlass = Template (slush.gameObject, CinemaShopItems.PINK_SLUSH, true).GetComponent<Image> ();
+		slush.orangeGlass = Template (slush.gameObject, CinemaShopItems.ORANGE_SLUSH, true).GetComponent<Image> ();
+		slush.greenGlass = Template (slush.gameObject, CinemaShopItems.GREEN_SLUSH, true).GetComponent<Image> ();
 		tutorial.slushPink = SceneKit.Button (slush.gameObject, "btnPinkSlush", 0, 0, slush, "FillPinkSlushGlass");
 		tutorial.slushOrange = SceneKit.Button (slush.gameObject, "btnOrangeSlush", 0, -40, slush, "FillOrangeSlushGlass");
 		tutorial.slushGreen = SceneKit.Button (slush.gameObject, "btnGreenSlush", 0, -80, slush, "FillGreenSlushGlass");
@@ -128,9 +129,9 @@ public static class GamePlayScene {
 		IceCreamScript iceCream = SceneKit.Node ("IceCreamMachine", counter, 200, 100).AddComponent<IceCreamScript> ();
 		SceneKit.Placeholders (iceCream);
 		iceCream.tray = tray;
-		iceCream.greenFilledIceCream = Template (templates, CinemaShopItems.GREEN_ICECREAM).GetComponent<Image> ();
-		iceCream.brownFilledIceCream = Template (templates, CinemaShopItems.BROWN_ICECREAM).GetComponent<Image> ();
-		iceCream.orangeFilledIceCream = Template (templates, CinemaShopItems.ORANGE_ICECREAM).GetComponent<Image> ();
+		iceCream.greenFilledIceCream = Template (iceCream.gameObject, CinemaShopItems.GREEN_ICECREAM).GetComponent<Image> ();
+		iceCream.brownFilledIceCream = Template (iceCream.gameObject, CinemaShopItems.BROWN_ICECREAM).GetComponent<Image> ();
+		iceCream.orangeFilledIceCream = Template (iceCream.gameObject, CinemaShopItems.ORANGE_ICECREAM).GetComponent<Image> ();
 		iceCream.greenIceCream = SceneKit.Button (iceCream.gameObject, "btnGreenIceCream", 0, 0, iceCream, "FillGreenIceCream").GetComponent<Image> ();
 		iceCream.brownIceCream = SceneKit.Button (iceCream.gameObject, "btnBrownIceCream", 0, -40, iceCream, "FillBrownIceCream").GetComponent<Image> ();
 		iceCream.orangeIceCream = SceneKit.Button (iceCream.gameObject, "btnOrangeIceCream", 0, -80, iceCream, "FillOrangeIceCream").GetComponent<Image> ();
@@ -143,9 +144,9 @@ public static class GamePlayScene {
 
 		PopCornScript popcorn = SceneKit.Node ("PopCornMachine", counter, 300, 100).AddComponent<PopCornScript> ();
 		popcorn.tray = tray;
-		popcorn.SimplePopCornCup1 = Template (templates, CinemaShopItems.SIMMPLE_POPCORN).GetComponent<Image> ();
+		popcorn.SimplePopCornCup1 = Template (popcorn.gameObject, CinemaShopItems.SIMMPLE_POPCORN).GetComponent<Image> ();
 		popcorn.SimplePopCornCup2 = popcorn.SimplePopCornCup1;
-		popcorn.mayonnaisePopCornCup1 = Template (templates, CinemaShopItems.FLAOUR_POPCORN).GetComponent<Image> ();
+		popcorn.mayonnaisePopCornCup1 = Template (popcorn.gameObject, CinemaShopItems.FLAOUR_POPCORN).GetComponent<Image> ();
 		popcorn.mayonnaisePopCornCup2 = popcorn.mayonnaisePopCornCup1;
 		popcorn.flavourPanel = SceneKit.Node ("flavourPanel", popcorn.gameObject);
 		tutorial.PopCornMachine = SceneKit.Button (popcorn.gameObject, "btnPopCornMachine", 0, 0, popcorn, "openFlovourBox");
@@ -157,21 +158,21 @@ public static class GamePlayScene {
 		FriesScript fries = SceneKit.Node ("FriesMachine", counter, 400, 100).AddComponent<FriesScript> ();
 		SceneKit.Placeholders (fries);
 		fries.tray = tray;
-		fries.SimpleFriesCup1 = Template (templates, CinemaShopItems.SIMPLE_FRIES).GetComponent<Image> ();
+		fries.SimpleFriesCup1 = Template (fries.gameObject, CinemaShopItems.SIMPLE_FRIES).GetComponent<Image> ();
 		fries.SimpleFriesCup2 = fries.SimpleFriesCup1;
-		fries.mayonnaiseFriesCup1 = Template (templates, CinemaShopItems.MAYONNAISE_FRIES).GetComponent<Image> ();
+		fries.mayonnaiseFriesCup1 = Template (fries.gameObject, CinemaShopItems.MAYONNAISE_FRIES).GetComponent<Image> ();
 		fries.mayonnaiseFriesCup2 = fries.mayonnaiseFriesCup1;
 		SceneKit.Button (fries.gameObject, "btnSimpleFries", 0, 0, fries, "FillSimpleFries");
 		SceneKit.Button (fries.gameObject, "btnMayonnaiseFries", 0, -40, fries, "FillMayonnaiseFries");
 
 		NachosScript nachos = SceneKit.Node ("NachosMachine", counter, 500, 100).AddComponent<NachosScript> ();
 		nachos.tray = tray;
-		nachos.nachos = Template (templates, CinemaShopItems.NICHOS).GetComponent<Image> ();
+		nachos.nachos = Template (nachos.gameObject, CinemaShopItems.NICHOS).GetComponent<Image> ();
 		SceneKit.Button (nachos.gameObject, "btnNachos", 0, 0, nachos, "FillNachos");
 
 		CoffeeScript coffee = SceneKit.Node ("CoffeeMachine", counter, 700, 100).AddComponent<CoffeeScript> ();
 		coffee.tray = tray;
-		coffee.filledCoffee = Template (templates, CinemaShopItems.COFFEE).GetComponent<Image> ();
+		coffee.filledCoffee = Template (coffee.gameObject, CinemaShopItems.COFFEE).GetComponent<Image> ();
 		SceneKit.Button (coffee.gameObject, "btnCoffee", 0, 0, coffee, "FillCoffee");
 
 		Image red = Template (templates, CinemaShopItems.RED_SODA).GetComponent<Image> ();

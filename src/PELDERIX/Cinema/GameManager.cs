@@ -263,6 +263,9 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 		for (int i = 0; i < seats.Count; i++) {
 			seats [i].enabled = false;
 		}
+		UpdateUserRobots ();
+		UpdateUserCoolCandy ();
+		UpdateUserTray ();
 	}
 	
 	public void  NextLevel()
