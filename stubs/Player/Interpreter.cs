@@ -156,7 +156,7 @@ namespace Player
 
 		void Show (GameObject g, string address, int depth)
 		{
-			if (!g.activeSelf) return;
+			if (!g.activeInHierarchy) return;
 			var parts = new List<string> { address };
 			foreach (Text t in g.GetComponents<Text> ().Where (t => t.enabled)) parts.Add ("\"" + t.text.Replace ("\n", "\\n") + "\"");
 			foreach (Image i in g.GetComponents<Image> ().Where (i => i.enabled && i.sprite)) parts.Add ("[" + i.sprite.name + "]");
