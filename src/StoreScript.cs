@@ -32,8 +32,6 @@ public class StoreScript : MonoBehaviour {
 	public GameObject gridMachines;
 
 	public static StoreScript instance;
-	void Start () {
-	}
 
 	void InitilizeObject (){
 		if (instance == null) {
