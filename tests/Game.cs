@@ -33,6 +33,8 @@ public class Game
 		SelteMex.MelrovikAds.melrovikAdsSdk_initialized = false;
 		AlnoTro.InAppPurchases.LanletraAlnoTroClass = null;
 		typeof (GooglePlayCenterWrapper).GetField ("signedIn", BindingFlags.Static | BindingFlags.NonPublic).SetValue (null, false);
+		JSONDataLoader.levels = new List<LevelMetaData> ();
+		JSONDataLoader.currencies = new List<CurrencyMetaData> ();
 		Player = new Interpreter (Output, 1);
 	}
 
