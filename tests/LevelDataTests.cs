@@ -10,8 +10,6 @@ public class LevelDataTests
 	public void LoadsTheLevelsAndDollarValues ()
 	{
 		new Game ();
-		JSONDataLoader.levels.Clear ();
-		JSONDataLoader.currencies.Clear ();
 		JSONDataLoader.LoadJsonData ();
 		Assert.Equal (36, JSONDataLoader.levels.Count);
 		Assert.Equal (36, SessionManager.totalLevels);
