@@ -53,6 +53,19 @@ public class LevelDataTests
 	}
 
 	[Fact]
+	public void OrdersTakeTheSeatsLeftFreeInAnyTheater ()
+	{
+		InSceneOne ();
+		List<Theater> theaters = CinemaShopItems.instance.theaters;
+		foreach (Seat seat in theaters.SelectMany (t => t.chairs)) seat.status = 1;
+		theaters [0].chairs [4].status = theaters [0].chairs [8].status = theaters [1].chairs [2].status = 0;
+		List<OrderData> orders = GenerateOrderScript.GenerateOrder (2);
+		var booked = orders.Take (2).SelectMany (o => o.tickets.o_seats.Select (s => o.tickets.o_theater.Name + "/" + s.seatNo));
+		Assert.Equal (new[] { "1/5", "1/9", "2/3" }, booked.OrderBy (b => b));
+		Assert.All (orders.Take (2), o => Assert.NotEmpty (o.tickets.o_seats));
+	}
+
+	[Fact]
 	public void NoOrderWithoutAnUnlockedItem ()
 	{
 		Game game = InSceneOne ();

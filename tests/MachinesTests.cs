@@ -169,7 +169,7 @@ public class MachinesTests
 		if (item != "red_soda") Assert.Equal (At (game, Game.Counter + machines [item]), At (game, Hand));
 		game.MakeItem (item);
 		// The hand loops from the filled item at its machine to the tray.
-		Vector3 machine = At (game, Game.Counter + machines [item]);
+		Vector3 machine = At (game, Game.Counter + (item == "popcorn_2" ? "PopCornMachine/simplePopCornPos" : machines [item]));
 		Vector3 hand = At (game, Hand) - machine, tray = At (game, Game.Counter + "tray") - machine;
 		Assert.Equal (0, hand.x * tray.y - hand.y * tray.x, 0);
 		Assert.InRange (hand.x / tray.x, 0, 1);

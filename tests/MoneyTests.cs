@@ -29,6 +29,8 @@ public class MoneyTests
 		customer.GetCustomerCash (37, JSONDataLoader.currencies.Count - 1, true);
 		Assert.Equal (new double[] { 20, 10, 5, 1, 5 }, customer.CashGivenByCustomerList ());
 		Assert.Equal (41, customer.CashGivenByCustomerList ().Sum ());
+		customer.GetCustomerCash (40, JSONDataLoader.currencies.Count - 1, true);
+		Assert.Equal (new double[] { 20, 20, 20 }, customer.CashGivenByCustomerList ());
 		customer.GetCustomerCash (37, JSONDataLoader.currencies.Count - 1, false);
 		Assert.Equal (37, customer.CashGivenByCustomerList ().Sum ());
 	}

@@ -370,10 +370,14 @@ namespace PELDERIX.Cinema
 			{
 				// The last and smallest note becomes the next larger value, so the customer
 				// overpays: 37 breaks into 20, 10, 5, 1, 1, the last 1 becomes 5, and 41 is paid,
-				// leaving 4 to return.
+				// leaving 4 to return. A last note of the largest value has none above it, so the
+				// customer adds one more of it: 40 in 20, 20 is paid with 20, 20, 20.
 				double lastNote = cashGivenByCustomer [(cashGivenByCustomer.Count - 1)];
 				double newNote = FindImediateGreater (lastNote, JSONDataLoader.currencies [currentCurrency].currencyValue);
-				cashGivenByCustomer.RemoveAt (cashGivenByCustomer.Count - 1);
+				if (newNote > 0)
+					cashGivenByCustomer.RemoveAt (cashGivenByCustomer.Count - 1);
+				else
+					newNote = lastNote;
 				cashGivenByCustomer.Add (newNote);
 			}
 		}
@@ -440,13 +444,15 @@ namespace PELDERIX.Cinema
 		public void AnimateThisCash ()
 		{			
 			// Works on the shared note field, which must be set beforehand; AnimateThisCashEnd
-			// then straightens the note and slides it onto the payment panel.
+			// then straightens that note, kept for it as the field moves on to the next one, and
+			// slides it onto the payment panel.
 			note.transform.position = walletCashIn.transform.position;
 			note.transform.rotation = Quaternion.Euler(new Vector3(0,0,90));
-			LeanTween.move(note,walletCashOut.transform.position,0.35f).setOnComplete(AnimateThisCashEnd);
+			GameObject thisNote = note;
+			LeanTween.move(note,walletCashOut.transform.position,0.35f).setOnComplete(() => AnimateThisCashEnd (thisNote));
 		}
 
-		public void AnimateThisCashEnd ()
+		public void AnimateThisCashEnd (GameObject note)
 		{
 			LeanTween.rotate (note, new Vector3 (0, 0, 0), 0.08f);
 			LeanTween.move (note, CustomerGivingAmountPanel.transform.position, 0.40f);
@@ -469,7 +475,7 @@ namespace PELDERIX.Cinema
 				note.transform.SetParent (CustomerGivingAmountPanel,false);
 				if (cashGivenByCustomer[i]==50 ||  cashGivenByCustomer[i]==100)
 				{
-					note.transform.rotation = new Quaternion (0, 0, 90, 0);
+					note.transform.rotation = Quaternion.Euler(new Vector3(0,0,90));
 				}
 				note.GetComponent <Image>().sprite = CurrencyIndexDictionary.instance.GetCurrencySprite(cashGivenByCustomer[i]);
 				note.GetComponent <ReceiveCurrencyDrag>().value=(float)cashGivenByCustomer[i];

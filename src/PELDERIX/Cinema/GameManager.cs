@@ -129,6 +129,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 	public void LoadLevelNo(int lvl){
 		GamePlay.SetActive(true);
 		LevelSelection.SetActive(false);
+		currentLevelCoins = 0;
 		currentLevelCustomers.Clear ();
 		SessionManager.currentCustomerIndex = 0;
 		SessionManager.currentLevel = lvl;
@@ -256,6 +257,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 
 	public void RestartLevel()
 	{
+		currentLevelCoins = 0;
 		currentLevelCustomers.Clear ();
 		SessionManager.currentCustomerIndex = 0;
 		currentLevelCustomers = GenerateOrderScript.GenerateOrder (SessionManager.currentLevel);
@@ -609,7 +611,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 	}
 	public void HideNotification(){
 		notificationNotEnouthBalancePanel.SetActive(false);
-		LeanTween.scale(notificationNotEnouthBalance,Vector3.one,0.5f);
+		LeanTween.scale(notificationNotEnouthBalance,Vector3.zero,0.5f);
 	}
 
 	public void btnYesClick() {

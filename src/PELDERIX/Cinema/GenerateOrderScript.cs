@@ -76,17 +76,23 @@ namespace PELDERIX.Cinema
 						freeSeats.Add(tickets.o_theater.chairs[i]);
 					}
 				}
-				if (freeSeats.Count == 0) {
+				// A full theater hands the order on to the next one that has free seats.
+				for (int t = 1; freeSeats.Count == 0 && t < CinemaShopItems.instance.theaters.Count; t++) {
 					
-					randomTheater = UnityEngine.Random.Range (0, CinemaShopItems.instance.theaters.Count);
+					randomTheater = (randomTheater + 1) % CinemaShopItems.instance.theaters.Count;
 					tickets.o_theater = CinemaShopItems.instance.theaters [randomTheater];
+					freeSeats.AddRange (tickets.o_theater.chairs.FindAll (chair => chair.status == 0));
 				}
 
 				List<int> usedRandomNumbers = new List<int> ();
 				usedRandomNumbers.Clear ();
 				for (int j = 0; j < freeSeats.Count; j++) {
 					if (seatsBooked < 3) {
-						int k = UnityEngine.Random.Range (0, CinemaShopItems.instance.theaters [randomTheater].chairs.Count);
+						// Draws among the free seats not drawn yet, so every draw books one.
+						int f = UnityEngine.Random.Range (j, freeSeats.Count);
+						Seat seat = freeSeats [f];
+						freeSeats [f] = freeSeats [j];
+						int k = CinemaShopItems.instance.theaters [randomTheater].chairs.IndexOf (seat);
 						if(!usedRandomNumbers.Contains(k))
 						if(CinemaShopItems.instance.theaters[randomTheater].chairs[k].status != 1)
 						{

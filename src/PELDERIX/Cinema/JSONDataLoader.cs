@@ -50,9 +50,10 @@ namespace PELDERIX.Cinema
 							customerInfo.paymentMethod = PaymentMethod.CASH;
 							
 						}
-						customerInfo.customerImagesPath = levelDataJSON["customers"][UnityEngine.Random.Range(0,levelDataJSON["customers"].Count)]["imagesPath"].ToString();
-						customerInfo.age = int.Parse(levelDataJSON["customers"][UnityEngine.Random.Range(0, levelDataJSON["customers"].Count)]["age"].ToString());
-						if (levelDataJSON["customers"][UnityEngine.Random.Range(0, levelDataJSON["customers"].Count)]["gender"].ToString() == "Male")
+						int customer = UnityEngine.Random.Range(0, levelDataJSON["customers"].Count);
+						customerInfo.customerImagesPath = levelDataJSON["customers"][customer]["imagesPath"].ToString();
+						customerInfo.age = int.Parse(levelDataJSON["customers"][customer]["age"].ToString());
+						if (levelDataJSON["customers"][customer]["gender"].ToString() == "Male")
 						{
 							customerInfo.customerGender = Gender.MALE;
 						}

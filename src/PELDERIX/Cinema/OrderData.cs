@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 namespace PELDERIX.Cinema {
-	public class OrderData : MonoBehaviour
+	public class OrderData
 	{
 		public PaymentMethod paymentMethod;
 		public int reward;
