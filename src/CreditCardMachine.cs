@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using PELDERIX.Cinema;
@@ -71,7 +72,7 @@ public class CreditCardMachine : MonoBehaviour {
     void comparePrice()
     {
         float screenAmount;
-        bool parsed = float.TryParse(screenText.text, out screenAmount);
+        bool parsed = float.TryParse(screenText.text, NumberStyles.Float, CultureInfo.InvariantCulture, out screenAmount);
         if (parsed && screenAmount == CinemaCustomer.Instance.paidCash && !creditCard.activeSelf)
         {
             isDecimal = false;
@@ -126,12 +127,12 @@ public class CreditCardMachine : MonoBehaviour {
                 screenText.text += ".";
                 isDecimal = true;
             }
-            else if (beforeDecimal < 3 && !isDecimal)     // Allow intergers to maximum of 999 ( 3 Places )
+            else if (digit < 10 && beforeDecimal < 3 && !isDecimal)     // Allow intergers to maximum of 999 ( 3 Places )
             {
                 screenText.text += digit.ToString();
                 beforeDecimal++;
             }
-            else if (afterDecimal < 2 && isDecimal)     // Allow decimals to maximum of 99 ( 2 Places )
+            else if (digit < 10 && afterDecimal < 2 && isDecimal)     // Allow decimals to maximum of 99 ( 2 Places )
             {
                 screenText.text += digit.ToString();
                 afterDecimal++;

@@ -20,9 +20,9 @@ public class CurrencyIndexDictionary : MonoBehaviour
         indexDictionary.Add(1, 6);
         indexDictionary.Add(0.5, 7);
         indexDictionary.Add(0.25, 8);
-        indexDictionary.Add(0.1f, 9);
-        indexDictionary.Add(0.05f, 10);
-        indexDictionary.Add(0.01f, 11);
+        indexDictionary.Add(0.1, 9);
+        indexDictionary.Add(0.05, 10);
+        indexDictionary.Add(0.01, 11);
         USCurrencyDictionary = indexDictionary;
     }
 
@@ -41,6 +41,7 @@ public class CurrencyIndexDictionary : MonoBehaviour
         {
 
             Debug.LogError(" Key Not Found in CurrencyIndexDictionary class ");
+            return null;
         }
         return currencySprites[index];
     }

@@ -71,7 +71,7 @@ public class MainMenu : MonoBehaviour,CustomPopupCallBack {
 		popUP.GetComponent <RectTransform> ().offsetMin = new Vector2(0 , 0);
 		popUP.GetComponent <RectTransform> ().offsetMax = new Vector2(0 , 0);
 		popUP.SetActive (true);
-		CustomPopup.instance.setPopUpDelegateAndUI (pUI, this);
+		popUP.GetComponent <CustomPopup> ().setPopUpDelegateAndUI (pUI, this);
 	}
 
 	void ShowStorePopUp(){

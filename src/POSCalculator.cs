@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using SelteMex;
@@ -93,8 +94,8 @@ public class POSCalculator : MonoBehaviour {
         if (press == 1)
         {
             float itemPrice = OrderItemsShow.instance.GetCurrentItem();
-            float tempPrice = float.Parse(enteredPrice.text);
-            if (tempPrice == itemPrice)
+            float tempPrice;
+            if (float.TryParse(enteredPrice.text, NumberStyles.Float, CultureInfo.InvariantCulture, out tempPrice) && tempPrice == itemPrice)
             {
                 beforeDecimal = 0;
                 afterDecimal = 0;

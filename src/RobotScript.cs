@@ -18,8 +18,8 @@ public class RobotScript : MonoBehaviour {
 	}
 
 	public void RobotPowerUp (){
-		GameManager.instance.StopCoroutine ("CustomerTime");
 		if (PlayerPrefs.GetInt (CinemaShopItems.POWERUP_ROBOT, 0) > 0) {
+			CinemaCustomer.Instance.StopCoroutine ("CustomerTime");
 			GameManager.instance.CheckOutCustomer ();
 			LeanTween.cancel (TutorialScript.instance.tutorialHand);
 			TutorialScript.instance.tutorialHand.SetActive (false);

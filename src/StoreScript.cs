@@ -85,6 +85,7 @@ public class StoreScript : MonoBehaviour {
 		bool isPowerUp = pUI == uiStore.uiPowerUps;
 		bool isMachine = pUI == uiStore.uiMachines;
 
+		lblCateName.text = isCoin ? GameConstants.txtCoins : isAdon ? GameConstants.txtAdons : isPowerUp ? GameConstants.txtPowerUps : GameConstants.txtMachines;
 		btnLeft.SetActive (isAdon);
 		btnRight.SetActive (isAdon);
 

@@ -92,8 +92,8 @@ public class TargetScreen : MonoBehaviour
 	/// </summary>
 	public void BuyTray ()
 	{
-		MusicManager.instance.PlaySoundClip (MusicManager.instance.itemPurchased);
 		if (PlayerPrefs.GetInt (CinemaShopItems.userCurrency, 0) >= CinemaShopItems.TrayPrice) {
+			MusicManager.instance.PlaySoundClip (MusicManager.instance.itemPurchased);
 			particles.transform.position = TrayIntialPos.position;
 			particles.SetActive (true);
 			LeanTween.move (particles, TrayEndPos.position, 0.5f).setOnComplete (restParticles);
@@ -141,8 +141,8 @@ public class TargetScreen : MonoBehaviour
 	/// </summary>
 	public void BuyRobot ()
 	{
-		MusicManager.instance.PlaySoundClip (MusicManager.instance.itemPurchased);
 		if (PlayerPrefs.GetInt (CinemaShopItems.userCurrency, 0) >= CinemaShopItems.RobotPrice) {
+			MusicManager.instance.PlaySoundClip (MusicManager.instance.itemPurchased);
 			particles.transform.position = RobotIntialPos.position;
 			particles.SetActive (true);
 			LeanTween.move (particles, RobotEndPos.position, 0.5f).setOnComplete (restParticles);
@@ -180,8 +180,8 @@ public class TargetScreen : MonoBehaviour
 	/// </summary>
 	public void BuyCoolCandy ()
 	{
-		MusicManager.instance.PlaySoundClip (MusicManager.instance.itemPurchased);
 		if (PlayerPrefs.GetInt (CinemaShopItems.userCurrency, 0) >= CinemaShopItems.CandyPrice) {
+			MusicManager.instance.PlaySoundClip (MusicManager.instance.itemPurchased);
 			particles.transform.position = CandyIntialPos.position;
 			particles.SetActive (true);
 			LeanTween.move (particles, CandyEndPos.position, 0.5f).setOnComplete (restParticles);

@@ -28,11 +28,13 @@ public class TicketsBookButtonScript : MonoBehaviour, IPointerDownHandler
 
 		// Check Seat Id and Theater
 
+		bool booked = false;
 		if (SessionManager.bookedSeats.Contains (SeatNo + "") && SessionManager.bookingTheater.Equals (SessionManager.selectedTheater) && !bookedImage.enabled) {
 
 			SessionManager.bookedSeats.Remove (SeatNo + "");
 			TutorialScript.instance.TapToSeat2 ();
 			bookedImage.enabled = true;
+			booked = true;
 			MusicManager.instance.PlaySoundClip (MusicManager.instance.SeatBooked);
 
 		} else if (!SessionManager.bookingTheater.Equals (SessionManager.selectedTheater)) {
@@ -50,9 +52,9 @@ public class TicketsBookButtonScript : MonoBehaviour, IPointerDownHandler
 			MusicManager.instance.PlaySoundClip (MusicManager.instance.wrong);
 		}
 
-		// All Seats Booked
+		// All Seats Booked, by this tap
 
-		if (SessionManager.bookedSeats.Count == 0) {
+		if (booked && SessionManager.bookedSeats.Count == 0) {
 			LeanTween.scale (CloseTicktsBookingPanel.instance.panel, Vector3.zero, 1f).setOnComplete (PrintTickets);
 			TutorialScript.instance.tutorialHand.SetActive (false);
 		}

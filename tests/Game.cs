@@ -46,6 +46,16 @@ public class Game
 		return game;
 	}
 
+	/// <summary>Runs the steps on a device that writes decimals with a comma.</summary>
+	public static void WithDecimalComma (Action steps)
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone ();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try { steps (); } finally { CultureInfo.CurrentCulture = culture; }
+	}
+
 	public void Do (params string[] commands)
 	{
 		foreach (string command in commands) Player.Execute (command);

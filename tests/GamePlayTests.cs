@@ -129,6 +129,13 @@ public class GamePlayTests
 		game.Do ("click " + Game.Calculator + "btnC", "click " + Game.Calculator + "btnDot", "click " + Game.Calculator + "btnDot");
 		game.Type (Game.Calculator, 1234);
 		Assert.Equal (".123", game.Text (Game.Calculator + "enteredPrice"));
+		game.Do ("click " + Game.Calculator + "btnC", "click " + Game.Calculator + "btnDot", "click " + Game.Calculator + "btnPlus");
+		Assert.Equal ("Wrong amount", game.Text (Game.Calculator + "enteredPrice"));
+		float price = Game.Order.Item [0].Price;
+		game.Type (Game.Calculator, price);
+		game.Do ("click " + Game.Calculator + "btnDot", "click " + Game.Calculator + "btn0");
+		Game.WithDecimalComma (() => game.Do ("click " + Game.Calculator + "btnPlus"));
+		Assert.Equal ("" + price, game.Text (Game.Calculator + "totalPrice"));
 	}
 
 	[Fact]

@@ -43,7 +43,9 @@ public class MachinesTests
 		game.Do ("click " + Card + "card");
 		game.Type (Card + "cardMachine/", CinemaCustomer.Instance.paidCash, "key");
 		Assert.Equal ("" + CinemaCustomer.Instance.paidCash, game.Text (Card + "cardMachine/screen"));
-		game.Do ("click " + Card + "cardMachine/keyEnter", "wait 0.4");
+		game.Do ("click " + Card + "cardMachine/keyDot", "click " + Card + "cardMachine/keyDot", "click " + Card + "cardMachine/key0");
+		Assert.Equal (CinemaCustomer.Instance.paidCash + ".0", game.Text (Card + "cardMachine/screen"));
+		Game.WithDecimalComma (() => game.Do ("click " + Card + "cardMachine/keyEnter", "wait 0.4"));
 		Assert.Equal (0, game.Find (Card + "cardMachine").transform.localScale.x);
 	}
 
@@ -104,11 +106,14 @@ public class MachinesTests
 		Assert.True (game.Active ("Canvas/GamePlay/CoolCandy/coolCandyAnimation"));
 		game.Do ("wait 10", "click Canvas/GamePlay/TopBar/btnCandy", "wait 0.2");
 		Assert.True (bar.value < 0.9f);
+		while (bar.value > 0.04f) game.Do ("wait 0.1");
 		int coins = Game.Pref ("userCurrency");
 		game.Do ("click Canvas/GamePlay/TopBar/btnRobot");
 		Assert.Equal (coins + Game.Order.reward, Game.Pref ("userCurrency"));
 		Assert.Equal (0, Game.Pref ("itemRobot"));
 		Assert.True (game.Active ("Canvas/GamePlay/Robot/robotPanel"));
+		game.Do ("wait 3.5");
+		Assert.False (game.Active ("Canvas/GamePlay/LevelFailPanel"));
 		game.Do ("wait 7.5", "click Canvas/GamePlay/TopBar/btnRobot");
 		Assert.Equal (coins + Game.Order.reward, Game.Pref ("userCurrency"));
 	}

@@ -145,6 +145,8 @@ public class MainMenuTests
 	public void RewardedVideoRewardsTheReceiver ()
 	{
 		var game = new Game ();
+		PELDERIXUnityAds.initUnityAds ("video", true);
+		Assert.Contains ("video ads: ready, rewards go to SelteMexInitializer, in test mode", game.NewLines ());
 		PELDERIXUnityAds.initUnityAds ("video", false);
 		Assert.True (PELDERIXUnityAds.isReady () && PELDERIXUnityAds.isRewardedReady ());
 		PELDERIXUnityAds.showVideoAd ();

@@ -36,6 +36,14 @@ public class MoneyTests
 	}
 
 	[Fact]
+	public void EachValueHandedOverShowsItsOwnNote ()
+	{
+		Game.AtLevel (1);
+		foreach (float value in JSONDataLoader.currencies [0].currencyValue)
+			Assert.Equal (value.ToString (System.Globalization.CultureInfo.InvariantCulture), CurrencyIndexDictionary.instance.GetCurrencySprite (System.Math.Round (value, 2)).name);
+	}
+
+	[Fact]
 	public void TicketsCostTheSumOfTheirSeats ()
 	{
 		var order = new TicketOrder ();

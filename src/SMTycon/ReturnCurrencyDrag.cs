@@ -57,7 +57,8 @@ namespace SMTycon
             if (PELDERIX.Cinema.CinemaCustomer.Instance.IsDragable())
             {
                 float change = PELDERIX.Cinema.CinemaCustomer.Instance.paidCash - PELDERIX.Cinema.GameManager.instance.currentBill;
-                if (value <= change && PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned() < change)  //if the drag currency amount is okay
+                float remaining = (float)System.Math.Round(change - PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned(), 2, System.MidpointRounding.ToEven);
+                if ((value < remaining || Mathf.Approximately(value, remaining)) && PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned() < change)  //if the drag currency amount fits what is still owed
                 {
                     GameObject tempObj = Instantiate(gameObject, pos, gameObject.transform.rotation) as GameObject; //create another similar instance of the currency if okay, this allows multiple currencies with same amount
                     tempObj.transform.SetParent(gameObject.transform.parent, false);     // instantiate a similar instance of drag currency in the given position for expected amount

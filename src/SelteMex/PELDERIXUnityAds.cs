@@ -31,7 +31,7 @@ namespace SelteMex
 
             UnityAdsPluginObject = UnityAdsPluginClass.CallStatic<AndroidJavaObject> ("instance");
 
-            UnityAdsPluginClass.CallStatic ("initUnityAds", adID, "SelteMexInitializer", false);
+            UnityAdsPluginClass.CallStatic ("initUnityAds", adID, "SelteMexInitializer", testMode);
         }
 
         public static void showVideoAd ()

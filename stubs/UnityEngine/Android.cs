@@ -48,7 +48,7 @@ namespace UnityEngine
 			case "com.pelderix.unitybrandedads.PELDERIXUnityAds.initUnityAds":
 				adsReceiver = (string)args [1];
 				adsReady = true;
-				Engine.Print ("video ads", "ready, rewards go to " + adsReceiver);
+				Engine.Print ("video ads", "ready, rewards go to " + adsReceiver + ((bool)args [2] ? ", in test mode" : ""));
 				return null;
 			case "com.pelderix.unitybrandedads.PELDERIXUnityAds.isVideoAdReady":
 			case "com.pelderix.unitybrandedads.PELDERIXUnityAds.isRewardedReady":
