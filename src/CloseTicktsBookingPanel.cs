@@ -9,7 +9,7 @@ public class CloseTicktsBookingPanel : MonoBehaviour {
     [Header("Ticktes Order Panel")]
     public GameObject panel;
 
-    [Header("Ticktes Order Panel")]
+    [Header("Ticket")]
     public GameObject ticket;
     [Header("Tray")]
     public GameObject tray;

@@ -10,8 +10,8 @@ public class CoolCandyScript : MonoBehaviour {
 				coolcandyanim.SetActive (true);
 				CinemaCustomer.Instance.RestTime ();
 				MusicManager.instance.PlaySoundClip (MusicManager.instance.coolCandy);
-				int missingItems = PlayerPrefs.GetInt (CinemaShopItems.POWERUP_CANDY, 0);
-				PlayerPrefs.SetInt (CinemaShopItems.POWERUP_CANDY, missingItems - 1);
+				int candies = PlayerPrefs.GetInt (CinemaShopItems.POWERUP_CANDY, 0);
+				PlayerPrefs.SetInt (CinemaShopItems.POWERUP_CANDY, candies - 1);
 				GameManager.instance.UpdateUserCoolCandy ();
 				Invoke ("rest", 1.0f);
 			}

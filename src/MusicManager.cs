@@ -97,12 +97,12 @@ public class MusicManager : MonoBehaviour
 		if (PlayerPrefs.GetInt ("isMusicOff", -1) == -1) {
 			PlayerPrefs.SetInt ("isMusicOff", 1);
 		}
-		int isMusicOn = PlayerPrefs.GetInt ("isSoundOn", 0);
+		int volume = PlayerPrefs.GetInt ("isSoundOn", 0);
 
-		gameObject.GetComponent<AudioSource> ().volume = isMusicOn;
+		gameObject.GetComponent<AudioSource> ().volume = volume;
 
-		isMusicOn = PlayerPrefs.GetInt ("isMusicOff", 0);
-		bgMusic.GetComponent<AudioSource> ().volume = isMusicOn;
+		volume = PlayerPrefs.GetInt ("isMusicOff", 0);
+		bgMusic.GetComponent<AudioSource> ().volume = volume;
 	}
 
 	public void PlaySoundClip(AudioClip pClip)

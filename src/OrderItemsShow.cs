@@ -15,10 +15,10 @@ public class OrderItemsShow : MonoBehaviour {
 	public GameObject panelForItemsEntry;
 	public GameObject orderPanel;
 
-	[Header("Orders")]
+	[Header("Point Light")]
 	public GameObject pointLight;
 
-	[Header("Point Light")]
+	[Header("Orders")]
 	public GameObject orders;
 
 	private int currentItem=0;

@@ -40,14 +40,14 @@ public class POSCalculator : MonoBehaviour {
 
         }
     }
-    public void ButtonPressed(int integer)
+    public void ButtonPressed(int digit)
     {
         if (isButtonsOn)
         {
             MusicManager.instance.PlaySoundClip(MusicManager.instance.calculatorButton);
             if (TutorialScript.instance.currentChar < TutorialScript.instance.priceChar.Count)
             {
-                if ((TutorialScript.instance.priceChar[TutorialScript.instance.currentChar] == ConvertToChar(integer)))
+                if ((TutorialScript.instance.priceChar[TutorialScript.instance.currentChar] == ConvertToChar(digit)))
                 {
                     TutorialScript.instance.PriceTutorialComplete(1);
                 }
@@ -63,19 +63,19 @@ public class POSCalculator : MonoBehaviour {
                 enteredPrice.text = string.Empty;
                
             }
-            if (integer == 10 && !decimalPoint)
+            if (digit == 10 && !decimalPoint)
             {
                 enteredPrice.text = enteredPrice.text + ".";
                 decimalPoint = true;
             }
-            else if (integer < 10 && afterDecimal < 3 && decimalPoint)
+            else if (digit < 10 && afterDecimal < 3 && decimalPoint)
             {
-                enteredPrice.text = enteredPrice.text + integer;
+                enteredPrice.text = enteredPrice.text + digit;
                 afterDecimal++;
             }
-            else if (integer < 10 && beforeDecimal < 6 && !decimalPoint)
+            else if (digit < 10 && beforeDecimal < 6 && !decimalPoint)
             {
-                enteredPrice.text = enteredPrice.text + integer;
+                enteredPrice.text = enteredPrice.text + digit;
                 beforeDecimal++;
             }
         }
@@ -94,16 +94,16 @@ public class POSCalculator : MonoBehaviour {
         if (press == 1)
         {
             float itemPrice = OrderItemsShow.instance.GetCurrentItem();
-            float tempPrice;
-            if (float.TryParse(enteredPrice.text, NumberStyles.Float, CultureInfo.InvariantCulture, out tempPrice) && tempPrice == itemPrice)
+            float enteredAmount;
+            if (float.TryParse(enteredPrice.text, NumberStyles.Float, CultureInfo.InvariantCulture, out enteredAmount) && enteredAmount == itemPrice)
             {
                 beforeDecimal = 0;
                 afterDecimal = 0;
                 decimalPoint = false;
                 enteredPrice.text = "0";
-                float temp = float.Parse(totalPrice.text);
-                temp += tempPrice;
-                totalPrice.text = temp.ToString();
+                float total = float.Parse(totalPrice.text);
+                total += enteredAmount;
+                totalPrice.text = total.ToString();
                 OrderItemsShow.instance.ShowItem();
             }
             else
@@ -114,8 +114,8 @@ public class POSCalculator : MonoBehaviour {
         //%
         else if (press == 14)
         {
-            float tempPrice = float.Parse(enteredPrice.text);
-            float temp = float.Parse(totalPrice.text);
+            float enteredAmount = float.Parse(enteredPrice.text);
+            float total = float.Parse(totalPrice.text);
         }
         //C
         else if (press == 3)

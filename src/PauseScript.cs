@@ -31,14 +31,14 @@ public class PauseScript : MonoBehaviour
     private void InitialUISet(string pName)
     {
         bool soundOn = PlayerPrefs.GetInt("isSoundOn", 0)==0?false :true; ;  //check if sound is on or off
-        bool musicOff = PlayerPrefs.GetInt("isMusicOff", 0)==0 ? false : true;  //check if music is on or off
+        bool musicOn = PlayerPrefs.GetInt("isMusicOff", 0)==0 ? false : true;  //check if music is on or off
         
         
-        GameObject tempGO = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/MusicOff/offImg").gameObject;
-        tempGO.SetActive(!musicOff); //turn off or like music off sprite object according to stored data
+        GameObject offImg = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/MusicOff/offImg").gameObject;
+        offImg.SetActive(!musicOn); //turn off or like music off sprite object according to stored data
         
-        tempGO = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/SoundsOff/offImg").gameObject;
-        tempGO.SetActive(!soundOn); //turn off or like sound off sprite object according to stored data
+        offImg = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/SoundsOff/offImg").gameObject;
+        offImg.SetActive(!soundOn); //turn off or like sound off sprite object according to stored data
     }
 
     /// <summary>
@@ -50,8 +50,8 @@ public class PauseScript : MonoBehaviour
         if (pName.Equals("MusicOff"))  //music button pressed
         {
             //Changing its own UI
-            GameObject tempGO = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/MusicOff/offImg").gameObject;
-            tempGO.SetActive(!tempGO.activeInHierarchy);
+            GameObject offImg = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/MusicOff/offImg").gameObject;
+            offImg.SetActive(!offImg.activeInHierarchy);
 
             //Music turned off implementation
             MusicManager.instance.StopBGMusic();
@@ -60,8 +60,8 @@ public class PauseScript : MonoBehaviour
         else if (pName.Equals("SoundsOff")) //sound button pressed
         {
             //Changing its own UI
-            GameObject tempGO = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/SoundsOff/offImg").gameObject;
-            tempGO.SetActive(!tempGO.activeInHierarchy);
+            GameObject offImg = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/SoundsOff/offImg").gameObject;
+            offImg.SetActive(!offImg.activeInHierarchy);
             // Sounds turned off implementation
             MusicManager.instance.StopSounds();
         }

@@ -18,12 +18,12 @@ public class SettingScript : MonoBehaviour {
 
 
 	void InitialUISet(string pName){
-		bool pOn = PlayerPrefs.GetInt ("isSoundOn", 0) == 0 ? false : true;
-		bool pOff = PlayerPrefs.GetInt ("isMusicOff", 0) == 0 ? false : true;
+		bool soundOn = PlayerPrefs.GetInt ("isSoundOn", 0) == 0 ? false : true;
+		bool musicOn = PlayerPrefs.GetInt ("isMusicOff", 0) == 0 ? false : true;
 		GameObject go = GameObject.Find ("Canvas").transform.Find ("Settings/background/btnMusic/offImg").gameObject;
-		go.SetActive (!pOff);
+		go.SetActive (!musicOn);
 		go = GameObject.Find ("Canvas").transform.Find ("Settings/background/btnSound/offImg").gameObject;
-		go.SetActive (!pOn);
+		go.SetActive (!soundOn);
 	}
 
 	void SetBtnUI (string pName){

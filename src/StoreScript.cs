@@ -58,18 +58,18 @@ public class StoreScript : MonoBehaviour {
 	/// <param name="pObject">P object.</param>
 	public void btnSelectCateClick (GameObject pObject){
 		uiStore store = uiStore.uiCoin;
-		string pName = GameConstants.txtCoins;
+		string cateName = GameConstants.txtCoins;
 		if (pObject.name.Equals ("btnMachine")) {
 			store = uiStore.uiMachines;
-			pName = GameConstants.txtMachines;
+			cateName = GameConstants.txtMachines;
 		} else if (pObject.name.Equals ("btnAdon")) {
-			pName = GameConstants.txtAdons;
+			cateName = GameConstants.txtAdons;
 			store = uiStore.uiAdons;
 		} else if (pObject.name.Equals ("btnPowerUp")) {
-			pName = GameConstants.txtPowerUps;
+			cateName = GameConstants.txtPowerUps;
 			store = uiStore.uiPowerUps;
 		}
-		lblCateName.text = pName;
+		lblCateName.text = cateName;
 		MusicManager.instance.PlaySoundClip (MusicManager.instance.soundMenuSwitch);
 		SetStoreUI (store);
 	}

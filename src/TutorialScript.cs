@@ -77,8 +77,8 @@ public class TutorialScript : MonoBehaviour
 	/// End and start of the current drag loop, kept in fields because the LeanTween completion
 	/// callback takes no arguments.
 	/// </summary>
-	private Vector3 pos1;
-	private Vector3 pos2;
+	private Vector3 dragEnd;
+	private Vector3 dragStart;
 
 	[HideInInspector]
 	public List<double> billNotes = new List<double> ();
@@ -462,10 +462,10 @@ public class TutorialScript : MonoBehaviour
 	/// <summary>
 	/// Parameters come end first; both are stored before the loop starts.
 	/// </summary>
-	void DragNoteTo (Vector3 End, Vector3 Start)
+	void DragNoteTo (Vector3 end, Vector3 start)
 	{
-		pos1 = End;
-		pos2 = Start;
+		dragEnd = end;
+		dragStart = start;
 		DragNoteToRepeat ();
 	}
 
@@ -474,8 +474,8 @@ public class TutorialScript : MonoBehaviour
 		// Cancelling first replaces any running loop, including this one, so only one drag
 		// animates at a time.
 		LeanTween.cancel (tutorialHand);
-		tutorialHand.transform.position = pos2;
-		LeanTween.move (tutorialHand, pos1, 1f).setOnComplete (DragNoteToRepeat);
+		tutorialHand.transform.position = dragStart;
+		LeanTween.move (tutorialHand, dragEnd, 1f).setOnComplete (DragNoteToRepeat);
 	}
 
 	public void setRecevingNotes (List<double> bill)
@@ -521,37 +521,37 @@ public class TutorialScript : MonoBehaviour
 	/// Loads the price keys and rewinds to the first one without moving the hand; a
 	/// PriceTutorialComplete(0) call would show that first key.
 	/// </summary>
-	public void ItemPriceTutorial (float price1)
+	public void ItemPriceTutorial (float price)
 	{
         
 		if (isTutorialOn) {
 			currentChar = 0;
 			priceChar.Clear ();
-			char[] cArray = ConvertToChars (price1);
-			for (int i = 0; i < cArray.Length; i++) {
-				priceChar.Add (cArray [i]);
+			char[] chars = ConvertToChars (price);
+			for (int i = 0; i < chars.Length; i++) {
+				priceChar.Add (chars [i]);
 			}
 
 		}
 	}
 
-	public void setTutorialStatePlusOrTotal (bool iss)
+	public void setTutorialStatePlusOrTotal (bool isPlus)
 	{
 		if (isTutorialOn) {
-			IsPlus = iss;
+			IsPlus = isPlus;
 		}
 	}
 
 	/// <summary>
-	/// Advances by a keys and shows the next one. For 4.5 with a = 1 per call, currentChar 1 shows
-	/// '.', 2 shows '5', and 3 is past the end, so the hand goes to '+' or 't' according to IsPlus.
-	/// Passing a = 0 shows the current key again.
+	/// Advances by the given number of keys and shows the next one. For 4.5 with steps = 1 per
+	/// call, currentChar 1 shows '.', 2 shows '5', and 3 is past the end, so the hand goes to '+'
+	/// or 't' according to IsPlus. Passing steps = 0 shows the current key again.
 	/// </summary>
-	public void PriceTutorialComplete (int a)
+	public void PriceTutorialComplete (int steps)
 	{
 
 		if (isTutorialOn) {
-			currentChar += a;
+			currentChar += steps;
 
 			if (currentChar < priceChar.Count) {
 				PressCalculatorButton (priceChar [currentChar]);

@@ -196,9 +196,9 @@ public class MachinesTests
 		game.Type (Game.Calculator, Game.Order.tickets.GetTotalPrice ());
 		game.Do ("click " + Game.Calculator + "btnPlus");
 		float note = (float)CinemaCustomer.Instance.CashGivenByCustomerList ().Last ();
-		Assert.Equal ((At (game, Game.Counter + "notePlace"), At (game, Game.Counter + "drawer/currencyPlaces/slot" + note)), (Loop ("pos2"), Loop ("pos1")));
+		Assert.Equal ((At (game, Game.Counter + "notePlace"), At (game, Game.Counter + "drawer/currencyPlaces/slot" + note)), (Loop ("dragStart"), Loop ("dragEnd")));
 		game.TakeNotes ();
-		Assert.Equal (At (game, Game.Counter + "wallet"), Loop ("pos1"));
+		Assert.Equal (At (game, Game.Counter + "wallet"), Loop ("dragEnd"));
 		game.GiveChange ();
 		game.Do ("wait 0.5");
 		Assert.True (At (game, Hand).x < At (game, Game.Counter + "receipt").x && At (game, Hand).x > At (game, Game.Counter + "wallet").x);

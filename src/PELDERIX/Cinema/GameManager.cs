@@ -82,7 +82,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 	[Header("Ticket sprite")]
 	public Sprite ticketSprite;
 
-	[Header("Ticket sprite")]
+	[Header("Tray Orders")]
 	public Image[] TrayOrders;
 	
 	[Header("Level Complete text coins")]
@@ -289,8 +289,8 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 
 	public void CheckOutCustomer(){
 		CinemaCustomer.Instance.PlayThankYou();
-		int val = PlayerPrefs.GetInt(CinemaShopItems.POWERUP_TRAY);
-		PlayerPrefs.SetInt(CinemaShopItems.POWERUP_TRAY, (val - 1));
+		int trays = PlayerPrefs.GetInt(CinemaShopItems.POWERUP_TRAY);
+		PlayerPrefs.SetInt(CinemaShopItems.POWERUP_TRAY, (trays - 1));
 		UpdateUserTray();
 
 		if(SessionManager.currentLevel == 1)
@@ -298,10 +298,10 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 			PlayerPrefs.SetInt ("tutorial", 0);
 		}
 
-		int val1 = PlayerPrefs.GetInt(CinemaShopItems.LAST_LEVEL, 0);
+		int lastLevel = PlayerPrefs.GetInt(CinemaShopItems.LAST_LEVEL, 0);
 
 		int level = SessionManager.currentLevel + 1;
-		if (level > val1) {
+		if (level > lastLevel) {
 			PlayerPrefs.SetInt(CinemaShopItems.LAST_LEVEL, (SessionManager.currentLevel + 1));
 		}
 

@@ -10,51 +10,51 @@ namespace PELDERIX.Cinema
 		static List<Seat> freeSeats = new List<Seat>();
 		public static List<OrderData> GenerateOrder(int lvl)
 		{
-			List<Item> itemsTemp = new List<Item> ();
-			List<OrderData> ordersTemp = new List<OrderData>();
+			List<Item> unlockedItems = new List<Item> ();
+			List<OrderData> orders = new List<OrderData>();
 
 			for (int j = 0; j < CinemaShopItems.instance.items.Count; j++) {
 				if (PlayerPrefs.GetInt (CinemaShopItems.instance.items [j].ID) > 0) {
-					itemsTemp.Add (CinemaShopItems.instance.items [j]);
+					unlockedItems.Add (CinemaShopItems.instance.items [j]);
 				}
 			}
 
-			if (itemsTemp.Count == 0) {
+			if (unlockedItems.Count == 0) {
 				Debug.LogError ("No Item Unlocked");
 				return null;
 			}
 
 			for (int i = 0; i < JSONDataLoader.levels [lvl].customers.Count; i++) {
 
-				OrderData tempOrder = new OrderData();
+				OrderData order = new OrderData();
 				//fill items
-				tempOrder.paymentMethod = JSONDataLoader.levels [lvl].customers [i].paymentMethod;
+				order.paymentMethod = JSONDataLoader.levels [lvl].customers [i].paymentMethod;
 
 				for (int k = 0; k < JSONDataLoader.levels [lvl].customers[i].order.maxItems; k++) {
-					if (itemsTemp.Count > 0) {
-						tempOrder.Item.Add (itemsTemp [UnityEngine.Random.Range (0, itemsTemp.Count)]);
+					if (unlockedItems.Count > 0) {
+						order.Item.Add (unlockedItems [UnityEngine.Random.Range (0, unlockedItems.Count)]);
 					}
 				}
 				if (lvl == 0) {
 					TicketOrder tickets = new TicketOrder ();
 					tickets.o_theater = CinemaShopItems.instance.theaters [0];
 					tickets.o_seats = new List<Seat> (){ CinemaShopItems.instance.theaters [0].chairs [0], CinemaShopItems.instance.theaters [0].chairs [1]  };
-					tempOrder.reward = JSONDataLoader.levels [lvl].customers [i].order.reward;
-					tempOrder.tickets = tickets;
+					order.reward = JSONDataLoader.levels [lvl].customers [i].order.reward;
+					order.tickets = tickets;
 				} else if (lvl == 1) {
 					TicketOrder tickets = new TicketOrder ();
 					tickets.o_theater = CinemaShopItems.instance.theaters [1];
 					tickets.o_seats = new List<Seat> (){ CinemaShopItems.instance.theaters [1].chairs [0], CinemaShopItems.instance.theaters [1].chairs [1] };
-					tempOrder.reward = JSONDataLoader.levels [lvl].customers [i].order.reward;
-					tempOrder.tickets = tickets;
+					order.reward = JSONDataLoader.levels [lvl].customers [i].order.reward;
+					order.tickets = tickets;
 				} else {
 					//fill tickets
-					tempOrder.tickets = getTicketsOrder ();
-					tempOrder.reward = JSONDataLoader.levels [lvl].customers [i].order.reward;
+					order.tickets = getTicketsOrder ();
+					order.reward = JSONDataLoader.levels [lvl].customers [i].order.reward;
 				}
-				ordersTemp.Add (tempOrder);
+				orders.Add (order);
 			}
-			return ordersTemp;
+			return orders;
 		}
 		public static void RestCinemas(){
 			for (int i=0; i<CinemaShopItems.instance.theaters.Count; i++) {

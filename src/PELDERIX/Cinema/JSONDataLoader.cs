@@ -15,8 +15,8 @@ namespace PELDERIX.Cinema
 		
 		public static void LoadJsonData()
 		{
-			TextAsset jsonString = (TextAsset)Resources.Load ("LevelDataInJSON",typeof(TextAsset));
-			levelDataJSONToStr = jsonString.text.ToString();
+			TextAsset jsonFile = (TextAsset)Resources.Load ("LevelDataInJSON",typeof(TextAsset));
+			levelDataJSONToStr = jsonFile.text.ToString();
 			levelDataJSON = JsonMapper.ToObject(levelDataJSONToStr);
 
 			if (levelDataJSON != null)
@@ -68,15 +68,15 @@ namespace PELDERIX.Cinema
 
 				for (int i = 0; i < levelDataJSON["currencyInfo"].Count; i++)
 				{
-					CurrencyMetaData temp = new CurrencyMetaData();
-					temp.country = levelDataJSON["currencyInfo"][i]["country"].ToString();
-					temp.currencyName = levelDataJSON["currencyInfo"][i]["currencyName"].ToString();
-					temp.currencyImagesPath = levelDataJSON["currencyInfo"][i]["currencyImagesPath"].ToString();
+					CurrencyMetaData currency = new CurrencyMetaData();
+					currency.country = levelDataJSON["currencyInfo"][i]["country"].ToString();
+					currency.currencyName = levelDataJSON["currencyInfo"][i]["currencyName"].ToString();
+					currency.currencyImagesPath = levelDataJSON["currencyInfo"][i]["currencyImagesPath"].ToString();
 					for (int j = 0; j < levelDataJSON["currencyInfo"][i]["currencyValue"].Count; j++)
 					{
-						temp.currencyValue.Add(float.Parse(levelDataJSON["currencyInfo"][i]["currencyValue"][j].ToString()));
+						currency.currencyValue.Add(float.Parse(levelDataJSON["currencyInfo"][i]["currencyValue"][j].ToString()));
 					}
-					currencies.Add(temp);
+					currencies.Add(currency);
 				}
 			}
 		}
