@@ -1,4 +1,7 @@
-using UnityEngine;using System.Collections;using System.Collections.Generic;using SelteMex;
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using SelteMex;
 public class GameConstants : MonoBehaviour {
 
 	public static string txtQuitTitle = "Quit Game!";

@@ -2,10 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public class LevelFailScript : MonoBehaviour {
-	public LevelFailScript ()
-	{
-	}
-
 	public void Restart(){
 		MusicManager.instance.audioSource.volume = 0.3f;
 		MusicManager.instance.PlaySoundClip (MusicManager.instance.clickButton);

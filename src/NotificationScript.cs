@@ -22,9 +22,8 @@ public class NotificationScript : MonoBehaviour, SelteMex.IuserInIcentivizedCall
 		//user is incentivised now increment the counter
 		MusicManager.instance.PlaySoundClip (MusicManager.instance.rewardCoins);
 
-		int rewardCoins = GameConstants.RewardCoins;
 		int usercash = PlayerPrefs.GetInt ("userCurrency", 0);
-		usercash += rewardCoins;
+		usercash += GameConstants.RewardCoins;
 		PlayerPrefs.SetInt ("userCurrency", usercash);
 
 	}

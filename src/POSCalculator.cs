@@ -11,7 +11,6 @@ public class POSCalculator : MonoBehaviour {
     private bool decimalPoint;
     private int beforeDecimal;
     private int afterDecimal;
-    char tempx;
     public bool isButtonsOn = true;
 
    void Awake()
@@ -47,7 +46,7 @@ public class POSCalculator : MonoBehaviour {
             MusicManager.instance.PlaySoundClip(MusicManager.instance.calculatorButton);
             if (TutorialScript.instance.currentChar < TutorialScript.instance.priceChar.Count)
             {
-                if ((TutorialScript.instance.priceChar[TutorialScript.instance.currentChar] == ConvertToChar(digit)))
+                if (TutorialScript.instance.priceChar[TutorialScript.instance.currentChar] == ConvertToChar(digit))
                 {
                     TutorialScript.instance.PriceTutorialComplete(1);
                 }

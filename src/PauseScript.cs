@@ -30,8 +30,8 @@ public class PauseScript : MonoBehaviour
     /// </summary>
     private void InitialUISet(string pName)
     {
-        bool soundOn = PlayerPrefs.GetInt("isSoundOn", 0)==0?false :true; ;  //check if sound is on or off
-        bool musicOn = PlayerPrefs.GetInt("isMusicOff", 0)==0 ? false : true;  //check if music is on or off
+        bool soundOn = PlayerPrefs.GetInt("isSoundOn", 0) != 0;  //check if sound is on or off
+        bool musicOn = PlayerPrefs.GetInt("isMusicOff", 0) != 0;  //check if music is on or off
         
         
         GameObject offImg = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/MusicOff/offImg").gameObject;
@@ -68,10 +68,9 @@ public class PauseScript : MonoBehaviour
     }
     public void BtnClickHandler(GameObject pObject)  //button press handler
     {
-        string soundBtnName = pObject.name;
         MusicManager.instance.PlaySoundClip(MusicManager.instance.soundBtnClick);
 
-        SetBtnUI(soundBtnName);
+        SetBtnUI(pObject.name);
     }
 
     /// <summary>

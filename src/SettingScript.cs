@@ -5,8 +5,6 @@ using UnityEngine.UI;
 
 public class SettingScript : MonoBehaviour {
 
-	public SettingScript() {}
-
 	#region Button Handler
 	void Start (){
 		InitialUISet (gameObject.name);
@@ -18,8 +16,8 @@ public class SettingScript : MonoBehaviour {
 
 
 	void InitialUISet(string pName){
-		bool soundOn = PlayerPrefs.GetInt ("isSoundOn", 0) == 0 ? false : true;
-		bool musicOn = PlayerPrefs.GetInt ("isMusicOff", 0) == 0 ? false : true;
+		bool soundOn = PlayerPrefs.GetInt ("isSoundOn", 0) != 0;
+		bool musicOn = PlayerPrefs.GetInt ("isMusicOff", 0) != 0;
 		GameObject go = GameObject.Find ("Canvas").transform.Find ("Settings/background/btnMusic/offImg").gameObject;
 		go.SetActive (!musicOn);
 		go = GameObject.Find ("Canvas").transform.Find ("Settings/background/btnSound/offImg").gameObject;

@@ -66,7 +66,7 @@ public class SlushMachineAction : MonoBehaviour
 			_greenGlass = Instantiate (greenGlass.gameObject);
 			_greenGlass.transform.SetParent (tray.transform, false);
 			_greenGlass.GetComponent<Canvas> ().sortingOrder = 1;
-			_greenGlass.gameObject.name = greenGlass.gameObject.name;
+			_greenGlass.name = greenGlass.gameObject.name;
 			StartCoroutine ("Fill", _greenGlass.GetComponent<Image> ());
 		}
 	}
@@ -82,7 +82,7 @@ public class SlushMachineAction : MonoBehaviour
 			GameObject _pink = Instantiate (pinkGlass.gameObject);
 			_pink.transform.SetParent (tray.transform, false);
 			_pink.GetComponent<Canvas> ().sortingOrder = 1;
-			_pink.gameObject.name = pinkGlass.gameObject.name;
+			_pink.name = pinkGlass.gameObject.name;
 			StartCoroutine ("Fill", _pink.GetComponent<Image> ());
 		}
 	}
@@ -98,7 +98,7 @@ public class SlushMachineAction : MonoBehaviour
 			_orangeGlass = Instantiate (orangeGlass.gameObject);
 			_orangeGlass.transform.SetParent (tray.transform, false);
 			_orangeGlass.GetComponent<Canvas> ().sortingOrder = 1;
-			_orangeGlass.gameObject.name = orangeGlass.gameObject.name;
+			_orangeGlass.name = orangeGlass.gameObject.name;
 			StartCoroutine ("Fill", _orangeGlass.GetComponent<Image> ());
 		}
 	}

@@ -74,7 +74,7 @@ public class TargetScreen : MonoBehaviour
 		int trays =  PlayerPrefs.GetInt (CinemaShopItems.POWERUP_TRAY, 0);
 
 		if (trays < customer) {
-			reqTraysText.text = "YOU NEED " + Mathf.Abs ((trays - customer))+ " MORE TRAY(S) TO PLAY THIS LEVEL.";
+			reqTraysText.text = "YOU NEED " + Mathf.Abs (trays - customer)+ " MORE TRAY(S) TO PLAY THIS LEVEL.";
 		} else {
 			reqTraysText.text = string.Empty;
 		}
@@ -116,7 +116,7 @@ public class TargetScreen : MonoBehaviour
 			int trays = PlayerPrefs.GetInt (CinemaShopItems.POWERUP_TRAY, 0);
 
 			if (trays < customer) {
-				reqTraysText.text = "YOU NEED " + Mathf.Abs ((trays - customer))+ " MORE TRAY(S) TO PLAY THIS LEVEL.";
+				reqTraysText.text = "YOU NEED " + Mathf.Abs (trays - customer)+ " MORE TRAY(S) TO PLAY THIS LEVEL.";
 			} else {
 				reqTraysText.text = string.Empty;
 			}

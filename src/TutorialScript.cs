@@ -107,13 +107,13 @@ public class TutorialScript : MonoBehaviour
 			PlayerPrefs.SetInt ("tutorial", 1);
 		}
 	
-		isTutorialOn = PlayerPrefs.GetInt ("tutorial") == 1 ? true : false;
+		isTutorialOn = PlayerPrefs.GetInt ("tutorial") == 1;
 	}
 
 	public void ServeItem (string itemId)
 	{
 		// Re-read here so that a change to the stored preference since Start takes effect.
-		isTutorialOn = PlayerPrefs.GetInt ("tutorial") == 1 ? true : false;
+		isTutorialOn = PlayerPrefs.GetInt ("tutorial") == 1;
 
 		Debug.Log (itemId + "in tut");
 	
@@ -513,8 +513,7 @@ public class TutorialScript : MonoBehaviour
 	/// </summary>
 	public char[] ConvertToChars (float price)
 	{
-		char[] array = price.ToString ().ToCharArray (); 
-		return array; 
+		return price.ToString ().ToCharArray ();
 	}
 
 	/// <summary>
@@ -586,7 +585,7 @@ public class TutorialScript : MonoBehaviour
 		if (isTutorialOn) {
 			// Change still owed is paid cash minus the bill minus what has already been returned,
 			// rounded to 2 places with ties to even; for example 20 - 12.75 - 5 = 2.25.
-			float difference = (float)System.Math.Round ((CinemaCustomer.Instance.paidCash - GameManager.instance.currentBill - CinemaCustomer.Instance.GetCashReturned ()), 2, MidpointRounding.ToEven);
+			float difference = (float)System.Math.Round (CinemaCustomer.Instance.paidCash - GameManager.instance.currentBill - CinemaCustomer.Instance.GetCashReturned (), 2, MidpointRounding.ToEven);
 	   
 			// Breaks the owed amount into denominations using the first loaded currency's value;
 			// the hand points at the last entry, and an empty breakdown leaves the hand unchanged.

@@ -60,7 +60,7 @@ namespace SMTycon
                 float remaining = (float)System.Math.Round(change - PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned(), 2, System.MidpointRounding.ToEven);
                 if ((value < remaining || Mathf.Approximately(value, remaining)) && PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned() < change)  //if the drag currency amount fits what is still owed
                 {
-                    GameObject tempObj = Instantiate(gameObject, pos, gameObject.transform.rotation) as GameObject; //create another similar instance of the currency if okay, this allows multiple currencies with same amount
+                    GameObject tempObj = Instantiate(gameObject, pos, gameObject.transform.rotation); //create another similar instance of the currency if okay, this allows multiple currencies with same amount
                     tempObj.transform.SetParent(gameObject.transform.parent, false);     // instantiate a similar instance of drag currency in the given position for expected amount
                     PELDERIX.Cinema.GameManager.instance.SetBalance(change - PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned() - value);
                 }

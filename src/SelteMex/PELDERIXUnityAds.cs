@@ -48,17 +48,12 @@ namespace SelteMex
 
         public static bool isReady ()
         {
-            bool isReady = UnityAdsPluginClass.CallStatic<bool> ("isVideoAdReady");
-
-            return isReady;
+            return UnityAdsPluginClass.CallStatic<bool> ("isVideoAdReady");
         }
 
         public static bool isRewardedReady ()
         {
-
-            bool isRewardedReady = UnityAdsPluginClass.CallStatic<bool> ("isRewardedReady");
-
-            return isRewardedReady;
+            return UnityAdsPluginClass.CallStatic<bool> ("isRewardedReady");
         }
 
         public void rewardUsers (string args)

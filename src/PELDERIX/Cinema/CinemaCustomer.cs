@@ -120,8 +120,7 @@ namespace PELDERIX.Cinema
 			// 0.87 × orderTime: with orderTime 30, intervalTime is about 0.00383, and the bar
 			// empties after about 260 ticks, or 26 s.
 			float speed = 8.7f;
-			float temp = 1f / timer; 
-			float intervalTime = temp / speed;
+			float intervalTime = 1f / timer / speed;
 			// Keeps each voice cue to one play per band; it is cleared in the quiet band that
 			// follows.
 			bool sound = false;
@@ -372,7 +371,7 @@ namespace PELDERIX.Cinema
 				// overpays: 37 breaks into 20, 10, 5, 1, 1, the last 1 becomes 5, and 41 is paid,
 				// leaving 4 to return. A last note of the largest value has none above it, so the
 				// customer adds one more of it: 40 in 20, 20 is paid with 20, 20, 20.
-				double lastNote = cashGivenByCustomer [(cashGivenByCustomer.Count - 1)];
+				double lastNote = cashGivenByCustomer [cashGivenByCustomer.Count - 1];
 				double newNote = FindImediateGreater (lastNote, JSONDataLoader.currencies [currentCurrency].currencyValue);
 				if (newNote > 0)
 					cashGivenByCustomer.RemoveAt (cashGivenByCustomer.Count - 1);
@@ -387,7 +386,7 @@ namespace PELDERIX.Cinema
 			double sum = 0;
 			for (int a = 0; a < list.Count; a++)
 			{
-				sum = (sum + (list [a]));
+				sum += list [a];
 			}
 			return sum;
 		}
@@ -470,7 +469,7 @@ namespace PELDERIX.Cinema
 			for (int i = 0;i<cashGivenByCustomer.Count;i++)
 			{
 				MusicManager.instance.PlaySoundClip (MusicManager.instance.cashOutFromWallet);
-				note = Instantiate (forCloneNote, forCloneNote.transform.position, forCloneNote.transform.rotation) as GameObject;
+				note = Instantiate (forCloneNote, forCloneNote.transform.position, forCloneNote.transform.rotation);
 				note.GetComponent<Canvas> ().sortingOrder = i;
 				note.transform.SetParent (CustomerGivingAmountPanel,false);
 				if (cashGivenByCustomer[i]==50 ||  cashGivenByCustomer[i]==100)

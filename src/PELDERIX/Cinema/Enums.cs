@@ -2,7 +2,5 @@ using UnityEngine;
 
 namespace PELDERIX.Cinema {
 	public class Enums{
-		 
-		public Enums() {}
 }
 }

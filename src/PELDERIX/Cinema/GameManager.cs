@@ -148,7 +148,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 	}
 
 	public void SetOrderImage(Sprite sp){
-		if(currentOrdersIndex < (TrayOrders.Length)){
+		if(currentOrdersIndex < TrayOrders.Length){
 			TrayOrders[currentOrdersIndex].sprite = sp;
 			TrayOrders[currentOrdersIndex].enabled = true;
 			currentOrdersIndex ++;
@@ -302,7 +302,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 
 		int level = SessionManager.currentLevel + 1;
 		if (level > lastLevel) {
-			PlayerPrefs.SetInt(CinemaShopItems.LAST_LEVEL, (SessionManager.currentLevel + 1));
+			PlayerPrefs.SetInt(CinemaShopItems.LAST_LEVEL, level);
 		}
 
 		HideWallet();
@@ -378,7 +378,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 	public void ShowBalance()
 	{
 		balance.gameObject.SetActive(true);
-		balance.text = "Balance : $ " + (CinemaCustomer.Instance.paidCash - currentBill);;
+		balance.text = "Balance : $ " + (CinemaCustomer.Instance.paidCash - currentBill);
 	}
 
 	public void SetBalance(float b)
@@ -601,8 +601,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 	}
 
 	public void AddCoins(int coins){
-		int c = PlayerPrefs.GetInt ("userCurrency", 0);
-		PlayerPrefs.SetInt ("userCurrency", (c + coins));
+		PlayerPrefs.SetInt ("userCurrency", PlayerPrefs.GetInt ("userCurrency", 0) + coins);
 	}
 
 	public void ShowNotification(){

@@ -16,7 +16,7 @@ namespace PELDERIX.Cinema
 		public static void LoadJsonData()
 		{
 			TextAsset jsonFile = (TextAsset)Resources.Load ("LevelDataInJSON",typeof(TextAsset));
-			levelDataJSONToStr = jsonFile.text.ToString();
+			levelDataJSONToStr = jsonFile.text;
 			levelDataJSON = JsonMapper.ToObject(levelDataJSONToStr);
 
 			if (levelDataJSON != null)

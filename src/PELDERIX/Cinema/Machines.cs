@@ -3,9 +3,6 @@ using PELDERIX.Cinema;
 
 namespace PELDERIX.Cinema{
 	public class Machines : MonoBehaviour {
-		public Machines ()
-		{
-		}
 		void Start () {
 
 		}
