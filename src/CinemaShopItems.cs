@@ -89,7 +89,7 @@ public class CinemaShopItems : MonoBehaviour {
         Item OrangeSoda = new Item(orangeSoda,5, "Orange Soda", ORANGE_SODA);
         Item GreenSoda = new Item(greenSoda,6, "Green Soda", GREEN_SODA);
 
-        Item Nichos = new Item(nichos,7, "Nichos", "nichos");
+        Item Nichos = new Item(nichos,7, "Nichos", NICHOS);
 
         Item BrownIceCream = new Item(brownIceCreamSprite,8, "Brown Ice Cream", BROWN_ICECREAM);
         Item OrangeIceCream = new Item(orangeIceCreamSprite,9, "Orange Ice Cream", ORANGE_ICECREAM);

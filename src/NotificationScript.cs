@@ -22,9 +22,9 @@ public class NotificationScript : MonoBehaviour, SelteMex.IuserInIcentivizedCall
 		//user is incentivised now increment the counter
 		MusicManager.instance.PlaySoundClip (MusicManager.instance.rewardCoins);
 
-		int usercash = PlayerPrefs.GetInt ("userCurrency", 0);
+		int usercash = PlayerPrefs.GetInt (CinemaShopItems.userCurrency, 0);
 		usercash += GameConstants.RewardCoins;
-		PlayerPrefs.SetInt ("userCurrency", usercash);
+		PlayerPrefs.SetInt (CinemaShopItems.userCurrency, usercash);
 
 	}
 

@@ -75,7 +75,7 @@ public class StoreScript : MonoBehaviour {
 	}
 
 	public void UpdateCoins (){
-		lblCoinCount.text = PlayerPrefs.GetInt ("userCurrency", 0).ToString ();
+		lblCoinCount.text = PlayerPrefs.GetInt (CinemaShopItems.userCurrency, 0).ToString ();
 	}
 
 	public void SetStoreUI (uiStore pUI){

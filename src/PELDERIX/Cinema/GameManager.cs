@@ -579,7 +579,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 	}
 
 	public void UpdateUserCoins(){
-		userCoins.text = "" + PlayerPrefs.GetInt ("userCurrency", 0);
+		userCoins.text = "" + PlayerPrefs.GetInt (CinemaShopItems.userCurrency, 0);
 	}
 
 	public void UpdateUserRobots(){
@@ -601,7 +601,7 @@ public class GameManager : MonoBehaviour,CustomPopupCallBack {
 	}
 
 	public void AddCoins(int coins){
-		PlayerPrefs.SetInt ("userCurrency", PlayerPrefs.GetInt ("userCurrency", 0) + coins);
+		PlayerPrefs.SetInt (CinemaShopItems.userCurrency, PlayerPrefs.GetInt (CinemaShopItems.userCurrency, 0) + coins);
 	}
 
 	public void ShowNotification(){

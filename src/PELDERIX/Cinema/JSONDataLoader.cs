@@ -15,45 +15,45 @@ namespace PELDERIX.Cinema
 		
 		public static void LoadJsonData()
 		{
-			TextAsset jsonFile = (TextAsset)Resources.Load ("LevelDataInJSON",typeof(TextAsset));
+			TextAsset jsonFile = (TextAsset)Resources.Load (Constants.JSON_FILE_NAME,typeof(TextAsset));
 			levelDataJSONToStr = jsonFile.text;
 			levelDataJSON = JsonMapper.ToObject(levelDataJSONToStr);
 
 			if (levelDataJSON != null)
 			{
-				SessionManager.totalLevels = levelDataJSON["levels"].Count;
+				SessionManager.totalLevels = levelDataJSON[Constants.LEVELS].Count;
 
 				for (int i = 0; i < SessionManager.totalLevels; i++)
 				{
 					LevelMetaData meta = new LevelMetaData();
 
-					for (int j = 0; j < levelDataJSON["levels"][i]["LevelCustomers"].Count; j++)
+					for (int j = 0; j < levelDataJSON[Constants.LEVELS][i][Constants.LEVEL_CUSTOMERS].Count; j++)
 					{
 						SMCustomerMetaData customerInfo = new SMCustomerMetaData();
-						customerInfo.order.maxItems = int.Parse(levelDataJSON["levels"][i]["LevelCustomers"][j]["maxItems"].ToString());
-						customerInfo.order.reward = int.Parse(levelDataJSON["levels"][i]["LevelCustomers"][j]["rewardCoins"].ToString());
-						customerInfo.order.orderTime = float.Parse(levelDataJSON["levels"][i]["LevelCustomers"][j]["time"].ToString());
-						customerInfo.order.seats = int.Parse(levelDataJSON["levels"][i]["LevelCustomers"][j]["seats"].ToString());
-						customerInfo.order.theater = int.Parse(levelDataJSON["levels"][i]["LevelCustomers"][j]["theater"].ToString());
-						if (levelDataJSON["levels"][i]["LevelCustomers"][j]["paymentMethod"].ToString() == "CreditCard")
+						customerInfo.order.maxItems = int.Parse(levelDataJSON[Constants.LEVELS][i][Constants.LEVEL_CUSTOMERS][j][Constants.MAX_ITEMS].ToString());
+						customerInfo.order.reward = int.Parse(levelDataJSON[Constants.LEVELS][i][Constants.LEVEL_CUSTOMERS][j][Constants.REWARD_COINS].ToString());
+						customerInfo.order.orderTime = float.Parse(levelDataJSON[Constants.LEVELS][i][Constants.LEVEL_CUSTOMERS][j][Constants.TIME].ToString());
+						customerInfo.order.seats = int.Parse(levelDataJSON[Constants.LEVELS][i][Constants.LEVEL_CUSTOMERS][j][Constants.SEATS].ToString());
+						customerInfo.order.theater = int.Parse(levelDataJSON[Constants.LEVELS][i][Constants.LEVEL_CUSTOMERS][j][Constants.THEATER].ToString());
+						if (levelDataJSON[Constants.LEVELS][i][Constants.LEVEL_CUSTOMERS][j][Constants.PAYMENT_METHOD].ToString() == "CreditCard")
 						{
 							customerInfo.paymentMethod = PaymentMethod.CREDITCARD;
 							
 						}
-						else if (levelDataJSON["levels"][i]["LevelCustomers"][j]["paymentMethod"].ToString() == "NFC")
+						else if (levelDataJSON[Constants.LEVELS][i][Constants.LEVEL_CUSTOMERS][j][Constants.PAYMENT_METHOD].ToString() == "NFC")
 						{
 							customerInfo.paymentMethod = PaymentMethod.MOBILE;
 							
 						}
-						else if (levelDataJSON["levels"][i]["LevelCustomers"][j]["paymentMethod"].ToString() == "Cash")
+						else if (levelDataJSON[Constants.LEVELS][i][Constants.LEVEL_CUSTOMERS][j][Constants.PAYMENT_METHOD].ToString() == "Cash")
 						{
 							customerInfo.paymentMethod = PaymentMethod.CASH;
 							
 						}
-						int customer = UnityEngine.Random.Range(0, levelDataJSON["customers"].Count);
-						customerInfo.customerImagesPath = levelDataJSON["customers"][customer]["imagesPath"].ToString();
-						customerInfo.age = int.Parse(levelDataJSON["customers"][customer]["age"].ToString());
-						if (levelDataJSON["customers"][customer]["gender"].ToString() == "Male")
+						int customer = UnityEngine.Random.Range(0, levelDataJSON[Constants.CUSTOMERS].Count);
+						customerInfo.customerImagesPath = levelDataJSON[Constants.CUSTOMERS][customer][Constants.CUSTOMERS_IMAGES_PATH].ToString();
+						customerInfo.age = int.Parse(levelDataJSON[Constants.CUSTOMERS][customer][Constants.CUSTOMER_AGE].ToString());
+						if (levelDataJSON[Constants.CUSTOMERS][customer][Constants.GENDER].ToString() == "Male")
 						{
 							customerInfo.customerGender = Gender.MALE;
 						}
@@ -66,15 +66,15 @@ namespace PELDERIX.Cinema
 					levels.Add(meta);
 				}
 
-				for (int i = 0; i < levelDataJSON["currencyInfo"].Count; i++)
+				for (int i = 0; i < levelDataJSON[Constants.CURRENCY_INFO].Count; i++)
 				{
 					CurrencyMetaData currency = new CurrencyMetaData();
-					currency.country = levelDataJSON["currencyInfo"][i]["country"].ToString();
-					currency.currencyName = levelDataJSON["currencyInfo"][i]["currencyName"].ToString();
-					currency.currencyImagesPath = levelDataJSON["currencyInfo"][i]["currencyImagesPath"].ToString();
-					for (int j = 0; j < levelDataJSON["currencyInfo"][i]["currencyValue"].Count; j++)
+					currency.country = levelDataJSON[Constants.CURRENCY_INFO][i][Constants.COUNTRY].ToString();
+					currency.currencyName = levelDataJSON[Constants.CURRENCY_INFO][i][Constants.CURRENCY_NAME].ToString();
+					currency.currencyImagesPath = levelDataJSON[Constants.CURRENCY_INFO][i][Constants.CURRENCY_IMAGES_PATH].ToString();
+					for (int j = 0; j < levelDataJSON[Constants.CURRENCY_INFO][i][Constants.CURRENCY_VALUE].Count; j++)
 					{
-						currency.currencyValue.Add(float.Parse(levelDataJSON["currencyInfo"][i]["currencyValue"][j].ToString()));
+						currency.currencyValue.Add(float.Parse(levelDataJSON[Constants.CURRENCY_INFO][i][Constants.CURRENCY_VALUE][j].ToString()));
 					}
 					currencies.Add(currency);
 				}
