@@ -60,8 +60,8 @@ namespace SMTycon
                 float remaining = (float)System.Math.Round(change - PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned(), 2, System.MidpointRounding.ToEven);
                 if ((value < remaining || Mathf.Approximately(value, remaining)) && PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned() < change)  //if the drag currency amount fits what is still owed
                 {
-                    GameObject tempObj = Instantiate(gameObject, pos, gameObject.transform.rotation); //create another similar instance of the currency if okay, this allows multiple currencies with same amount
-                    tempObj.transform.SetParent(gameObject.transform.parent, false);     // instantiate a similar instance of drag currency in the given position for expected amount
+                    GameObject copy = Instantiate(gameObject, pos, gameObject.transform.rotation); //create another similar instance of the currency if okay, this allows multiple currencies with same amount
+                    copy.transform.SetParent(gameObject.transform.parent, false);     // instantiate a similar instance of drag currency in the given position for expected amount
                     PELDERIX.Cinema.GameManager.instance.SetBalance(change - PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned() - value);
                 }
                 transform.localScale = new Vector3(1.2f, 1.2f);  // slightly increase the size of the currency at the press
@@ -95,10 +95,9 @@ namespace SMTycon
         {
             float change = PELDERIX.Cinema.CinemaCustomer.Instance.paidCash - PELDERIX.Cinema.GameManager.instance.currentBill;
             float cashReturned = (float)System.Math.Round(PELDERIX.Cinema.CinemaCustomer.Instance.GetCashReturned(),2,System.MidpointRounding.ToEven);
-            float tempChange = change-cashReturned;
-            float tempChangeRound = (float)System.Math.Round(tempChange,2,System.MidpointRounding.ToEven);
+            float remaining = (float)System.Math.Round(change-cashReturned,2,System.MidpointRounding.ToEven);
 
-            if ((value < tempChangeRound || Mathf.Approximately(value,tempChangeRound)) && cashReturned < change)   //amounts valid, but not exceeding the bill amount.
+            if ((value < remaining || Mathf.Approximately(value,remaining)) && cashReturned < change)   //amounts valid, but not exceeding the bill amount.
             {
 
                 PELDERIX.Cinema.CinemaCustomer.Instance.SetCashReturned(value);

@@ -7,7 +7,7 @@ public class DragScript : MonoBehaviour,IDragHandler,IBeginDragHandler {
 		public string Id;
 		string id;
 		Sprite sprite;
-		GameObject temp;
+		GameObject draggedItem;
 
 		public void OnBeginDrag(PointerEventData eventData)
 		{
@@ -26,7 +26,7 @@ public class DragScript : MonoBehaviour,IDragHandler,IBeginDragHandler {
 			if (GameManager.instance.currentOrderItemsRemove.Contains (id)) {
 				if (GameManager.instance.canDragItem) {
 					GameManager.instance.canDragItem = false;
-					temp = eventData.pointerDrag;
+					draggedItem = eventData.pointerDrag;
 					MusicManager.instance.PlaySoundClip (MusicManager.instance.itemDroped);
 					eventData.pointerDrag.transform.SetParent (ItemsTray.instance.orderTray.transform, false);
 					eventData.pointerDrag.GetComponent<DragScript> ().enabled = false;
@@ -45,8 +45,8 @@ public class DragScript : MonoBehaviour,IDragHandler,IBeginDragHandler {
 		}
 
 		void SetImage(){
-			temp.GetComponent<Canvas> ().sortingLayerName = "First Counter";
-			temp.SetActive (false);
+			draggedItem.GetComponent<Canvas> ().sortingLayerName = "First Counter";
+			draggedItem.SetActive (false);
 			GameManager.instance.SetOrderImage (sprite);
 			GameManager.instance.canDragItem = true;
 			if (GameManager.instance.currentOrderItemsRemove.Count == 0 && SessionManager.bookedSeats.Count == 0) {
