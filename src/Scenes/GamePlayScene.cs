@@ -6,8 +6,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Scene 1: level selection and game play, with every object the scripts reference or look up.
-/// The layout is the plainest one that lets each job run; objects that move onto each other or
-/// collide sit at distinct whole-number positions.
+/// The layout is the plainest one that lets every part of the game run; objects that move onto
+/// each other or collide sit at distinct whole-number positions.
 /// </summary>
 public static class GamePlayScene {
 
