@@ -123,14 +123,14 @@ public class MusicManager : MonoBehaviour
           bgMusic.SetActive(true);
 	}
 
-	public void StopSounds()
+	public void ToggleSounds()
 	{
 		int volume = (PlayerPrefs.GetInt("isSoundOn", 0)==0? 1:0);
 		PlayerPrefs.SetInt ("isSoundOn", volume);
 		gameObject.GetComponent<AudioSource> ().volume = volume;
 	}
 
-	public void StopBGMusic()
+	public void ToggleBGMusic()
 	{
 		int volume = (PlayerPrefs.GetInt("isMusicOff", 0)==0? 1:0);
 		bgMusic.GetComponent<AudioSource> ().volume = volume;

@@ -24,10 +24,10 @@ public class OrderItemsShow : MonoBehaviour {
 	private int currentItem=0;
 	private int previous = 0;
 	private bool allItemsEntered = false;
-	public float GetCurrentItem(){
-		return GetCurrentItemForPOS();
+	public float GetCurrentItemPrice(){
+		return GetCurrentItemPriceForPOS();
 	}
-	float GetCurrentItemForPOS(){
+	float GetCurrentItemPriceForPOS(){
 		if (previous < GameManager.instance.currentOrder.Item.Count) {
 			allItemsEntered = false;
 			return GameManager.instance.currentOrder.Item [previous].Price;

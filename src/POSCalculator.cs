@@ -92,7 +92,7 @@ public class POSCalculator : MonoBehaviour {
         //+
         if (press == 1)
         {
-            float itemPrice = OrderItemsShow.instance.GetCurrentItem();
+            float itemPrice = OrderItemsShow.instance.GetCurrentItemPrice();
             float enteredAmount;
             if (float.TryParse(enteredPrice.text, NumberStyles.Float, CultureInfo.InvariantCulture, out enteredAmount) && enteredAmount == itemPrice)
             {

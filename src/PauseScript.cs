@@ -53,8 +53,8 @@ public class PauseScript : MonoBehaviour
             GameObject offImg = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/MusicOff/offImg").gameObject;
             offImg.SetActive(!offImg.activeInHierarchy);
 
-            //Music turned off implementation
-            MusicManager.instance.StopBGMusic();
+            //Music turned off or back on
+            MusicManager.instance.ToggleBGMusic();
 
         }
         else if (pName.Equals("SoundsOff")) //sound button pressed
@@ -62,8 +62,8 @@ public class PauseScript : MonoBehaviour
             //Changing its own UI
             GameObject offImg = GameObject.Find("Canvas2").transform.Find("PausePanel/PausePanel/Panel/SoundsOff/offImg").gameObject;
             offImg.SetActive(!offImg.activeInHierarchy);
-            // Sounds turned off implementation
-            MusicManager.instance.StopSounds();
+            // Sounds turned off or back on
+            MusicManager.instance.ToggleSounds();
         }
     }
     public void BtnClickHandler(GameObject pObject)  //button press handler

@@ -28,11 +28,11 @@ public class SettingScript : MonoBehaviour {
 		if (pName.Equals ("btnMusic")) {
 			GameObject go = GameObject.Find ("Canvas").transform.Find ("Settings/background/btnMusic/offImg").gameObject;
 			go.SetActive (!go.activeInHierarchy);
-			MusicManager.instance.StopBGMusic ();
+			MusicManager.instance.ToggleBGMusic ();
 		} else if (pName.Equals ("btnSound")) {
 			GameObject go = GameObject.Find ("Canvas").transform.Find ("Settings/background/btnSound/offImg").gameObject;
 			go.SetActive (!go.activeInHierarchy);
-			MusicManager.instance.StopSounds ();
+			MusicManager.instance.ToggleSounds ();
 		} else if (pName.Equals ("btnTutorialOn")) {
 			GameObject go = GameObject.Find ("Canvas").transform.Find ("Settings/background/btnTutorialOn/lblOn").gameObject;
 			Text pText = go.GetComponent <Text> ();

@@ -100,7 +100,7 @@ namespace SMTycon
             if ((value < remaining || Mathf.Approximately(value,remaining)) && cashReturned < change)   //amounts valid, but not exceeding the bill amount.
             {
 
-                PELDERIX.Cinema.CinemaCustomer.Instance.SetCashReturned(value);
+                PELDERIX.Cinema.CinemaCustomer.Instance.AddCashReturned(value);
                 if (value >= 1)
                 {
                     cash.GetComponent<UnityEngine.UI.Image>().sprite = GetComponent<UnityEngine.UI.Image>().sprite;

@@ -346,9 +346,9 @@ namespace PELDERIX.Cinema
 			return cashReturned;
 		}
 
-		public void SetCashReturned(float amt)
+		public void AddCashReturned(float amt)
 		{
-			// Adds to the total instead of replacing it; only RestCustomer sets it back to 0.
+			// Only RestCustomer sets the total back to 0.
 			cashReturned += amt;
 		}
 
